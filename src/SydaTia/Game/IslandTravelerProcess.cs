@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Ixberex;
+
+namespace SydaTia.Game
+{
+    /// <summary>
+    /// Counts the current streak of recent sceneries with an island score of at least 50.
+    /// </summary>
+    public class IslandTravelerProcess : AbstractAchievementProcess
+    {
+        int m_Count = 0;
+        public int continueIsland
+        {
+            set
+            {
+                m_Count = value;
+            }
+            get
+            {
+                return m_Count;
+            }
+
+        }
+
+        protected override bool CheckAchievement(TDAchievement data)
+        {
+            return continueIsland >= data.condition1;
+        }
+
+        protected override void LoadTrigger()
+        {
+            TSingleton<EventSystem>.S.Register((int)EventID.OnFrogEventOver, OnValueChange);
+        }
+
+        protected override void UnLoadTrigger()
+        {
+            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnFrogEventOver, OnValueChange);
+        }
+        private void OnValueChange(int key, params object[] param)
+        {
+            FrogEvent frogEvent = DataClassHandler<FrogInfo>.data.GetLastTimeLineEvent() as FrogEvent;
+            // Only a finished FrogEvent whose frog is Traveling updates the streak.
+            if (frogEvent == null || frogEvent.GetFrogState() != FrogState.Traveling) return;
+            List<SceneryInfo> scenaries = DataClassHandler<JournayInfo>.data.GetLastScenery();
+
+            // Assumes GetLastScenery returns at least one entry, since an empty list throws here.
+            // If the newest scenery is below 50, this returns before the recount, so m_Count keeps
+            // its previous value.
+            if (TDSceneryTable.GetData(scenaries[scenaries.Count - 1].GetSceneryID()).island < 50)
+                return;
+            m_Count = 0;
+
+            // Walks from the newest scenery back. For example, island 20, 70, 90 (oldest to
+            // newest) gives m_Count = 2.
+            for (int index = scenaries.Count - 1; index >= 0; index--)
+            {
+                if (TDSceneryTable.GetData(scenaries[index].GetSceneryID()).island < 50) break;
+                m_Count++;
+            }
+
+            CheckAllAchievements();
+        }
+    }
+}
