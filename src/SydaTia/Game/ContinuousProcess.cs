@@ -40,14 +40,14 @@ namespace SydaTia.Game
 		/// </summary>
 		private void OnValueChange(int key, params object[] param)
 		{
-			FrogEvent frogEvent = FrogMgr.data.GetLastTimeLineEvent() as FrogEvent;
+			FrogEvent frogEvent = Frog.data.GetLastTimeLineEvent() as FrogEvent;
 
 			if(frogEvent == null || frogEvent.GetFrogState() != GetFrogState())
 			{
 				return;
 			}
 
-			List<FrogEvent> frogEvents = FrogMgr.data.GetTimeEventList();
+			List<FrogEvent> frogEvents = Frog.data.GetTimeEventList();
 
 			m_Durtion = 0;
 			if(frogEvents.Count == 0)

@@ -34,7 +34,7 @@ namespace SydaTia.Game
 
 		private void OnValueChange(int key, params object[] param)
 		{
-			frogEvent = FrogMgr.data.GetLastTimeLineEvent() as FrogEvent;
+			frogEvent = Frog.data.GetLastTimeLineEvent() as FrogEvent;
 			if(frogEvent == null)
 			{
 				return;

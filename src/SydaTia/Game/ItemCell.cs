@@ -77,7 +77,7 @@ namespace SydaTia.Game
             // still takes the first one.
             for (var i = 0; i < count; ++i)
             {
-                if (items[i].itemCount > 0)
+                if (items[i].GetItemCount() > 0)
                 {
                     result.Add(items[i]);
                     --maxCount;
@@ -92,7 +92,7 @@ namespace SydaTia.Game
         {
             for (var i = 0; i < count; ++i)
             {
-                if (items[i].itemCount > 0)
+                if (items[i].GetItemCount() > 0)
                 {
                     result.Add(items[i]);
                 }

@@ -99,7 +99,7 @@ namespace SydaTia.Game
             m_CacheData.Clear();
             for (var i = 0; i < takeItems.Count; ++i)
             {
-                var itemData = TDItemTable.GetData(takeItems[i].itemId);
+                var itemData = TDItemTable.GetData(takeItems[i].GetItemID());
                 m_LastVectorData[0] += itemData.distance;
                 m_LastVectorData[3] += itemData.mount;
                 m_LastVectorData[4] += itemData.humanity;

@@ -127,7 +127,7 @@ namespace SydaTia.Game
                 {
                     DataClassHandler<ItemDB>.data.AddItem2CacheHouse(
                         m_SignList[TSingleton<SignSystem>.S.weekSignState.lastSignIndex].itemID,
-                        m_SignList[TSingleton<SignSystem>.S.weekSignState.lastSignIndex].goldCount);
+                        m_SignList[TSingleton<SignSystem>.S.weekSignState.lastSignIndex].goldCount, false);
 
                     // Sent after the item is added so listeners see the updated inventory.
                     TSingleton<EventSystem>.S.Send(EventID.OnSignComplete);

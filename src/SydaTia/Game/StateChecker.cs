@@ -69,7 +69,7 @@ namespace SydaTia.Game
 
 		protected void DoFrogBornChecker()
 		{
-			if(FrogMgr.data.GetIsBorn())
+			if(Frog.data.GetIsBorn())
 			{
 				OnStepFinish();
 				return;

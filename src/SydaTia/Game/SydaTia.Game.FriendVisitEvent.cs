@@ -109,7 +109,7 @@ namespace SydaTia.Game
             }
             if (GetFeedID() > 0)
             {
-                string title = TDLanguageTable.GetFormat("TIPS_FRIEND_LEAVE1", DataClassHandler<FrogInfo>.data.a, TDFriendsTable.GetFriendName(GetFriendID()));
+                string title = TDLanguageTable.GetFormat("TIPS_FRIEND_LEAVE1", DataClassHandler<FrogInfo>.data.frogName, TDFriendsTable.GetFriendName(GetFriendID()));
                 TSingleton<MailProcess>.S.PostTips(4, title);
                 string action = string.Format("{0}", true);
 
@@ -118,7 +118,7 @@ namespace SydaTia.Game
             }
             else
             {
-                string title = TDLanguageTable.GetFormat("TIPS_FRIEND_LEAVE0", DataClassHandler<FrogInfo>.data.a, TDFriendsTable.GetFriendName(GetFriendID()));
+                string title = TDLanguageTable.GetFormat("TIPS_FRIEND_LEAVE0", DataClassHandler<FrogInfo>.data.frogName, TDFriendsTable.GetFriendName(GetFriendID()));
                 TSingleton<MailProcess>.S.PostTips(4, title);
                 string action = string.Format("{0}", false);
 

@@ -347,7 +347,7 @@ namespace SydaTia.Game
             DataClassHandler<FrogInfo>.data.RecordTravelTimes(frogEvent.GetEndTime());
             TSingleton<GameplayMgr>.S.itemMgr.UseBagItems(travelingItemList);
 
-            string title = TDLanguageTable.GetFormat("TIPS_BEGIN_TRAVEL", DataClassHandler<FrogInfo>.data.a);
+            string title = TDLanguageTable.GetFormat("TIPS_BEGIN_TRAVEL", DataClassHandler<FrogInfo>.data.frogName);
             TSingleton<MailProcess>.S.PostTips(4, title);
         }
 

@@ -46,7 +46,7 @@ namespace SydaTia.Game
             string action = string.Format("{0}|{1}|{2}|{3}|{4}", a, b, c, d, e);
             TSingleton<MailProcess>.S.PostTips(1, action);
 
-            string title = TDLanguageTable.GetFormat("MAIL_TITLE_SENDGOOD", DataClassHandler<FrogInfo>.data.a);
+            string title = TDLanguageTable.GetFormat("MAIL_TITLE_SENDGOOD", DataClassHandler<FrogInfo>.data.frogName);
             TSingleton<MailProcess>.S.PostMail(3, 1, title, action);
         }
 
@@ -127,7 +127,7 @@ namespace SydaTia.Game
 
             int sceneryID = int.Parse(splitAction[0]);
 
-            string frogName = DataClassHandler<FrogInfo>.data.a;
+            string frogName = DataClassHandler<FrogInfo>.data.frogName;
             string sceneryName = TDSceneryTable.GetData(sceneryID).GetName();
 
             title = TDLanguageTable.GetFormat("TIPS_TITLE_BACKHOME", frogName, sceneryName);

@@ -46,7 +46,7 @@ namespace SydaTia.Game
 
         public void CheckHarvestCrops()
         {
-            var point = new PointerEventData(EventSystem.current);
+            var point = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
             point.position = Input.mousePosition;
 
             m_Result.Clear();

@@ -1,0 +1,9 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Handler of one native ad, returned by IAdsAdapter.GetNativeAdHandler.
+    /// </summary>
+    public interface INativeAdHandler
+    {
+    }
+}

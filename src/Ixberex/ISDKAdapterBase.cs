@@ -1,0 +1,9 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// Base of the SDK adapter interfaces, such as IAdsAdapter.
+    /// </summary>
+    public interface ISDKAdapter
+    {
+    }
+}

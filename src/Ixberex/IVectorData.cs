@@ -1,0 +1,10 @@
+namespace Ixberex
+{
+    /// <summary>
+    /// A point that VectorEngine compares by its raw values.
+    /// </summary>
+    public interface IVectorData
+    {
+        float[] vectorRawData { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ixberex
+{
+    public enum MsgBoxUIStyle
+    {
+        Default = 0,
+    }
+}

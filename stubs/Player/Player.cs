@@ -1,0 +1,151 @@
+// Stand-in for the Unity player: it makes the first scene's object, ticks the frames and takes typed
+// commands in place of the screen and touch.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Ixberex;
+using SydaTia.Game;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Player
+{
+    public const float FRAME = 1f / 60f;
+
+    private readonly TextWriter m_Out;
+    private readonly Dictionary<AbstractPanel, string> m_Shown = new Dictionary<AbstractPanel, string>();
+
+    public Player(TextWriter output)
+    {
+        m_Out = output;
+    }
+
+    public bool isQuit { get; private set; }
+
+    /// <summary>
+    /// The first scene holds one object, with AppLoader on it.
+    /// </summary>
+    public void Start()
+    {
+        new GameObject("AppLoader").AddComponent<AppLoader>();
+    }
+
+    public void Step(float seconds)
+    {
+        EngineLoop.Tick(seconds);
+        Report();
+    }
+
+    /// <summary>
+    /// Prints each panel that opens or closes, with the texts of message panels.
+    /// </summary>
+    private void Report()
+    {
+        var open = UnityEngine.Object.FindObjectsOfType<AbstractPanel>().Where(p => p.gameObject.activeInHierarchy).ToList();
+        foreach (var panel in m_Shown.Keys.Where(p => !open.Contains(p)).ToList())
+        {
+            m_Out.WriteLine("[close] " + m_Shown[panel]);
+            m_Shown.Remove(panel);
+        }
+        foreach (var panel in open.Where(p => !m_Shown.ContainsKey(p)))
+        {
+            m_Shown[panel] = panel.GetType().Name;
+            var name = panel.GetType().Name;
+            var message = name.Contains("Msg") || name.Contains("Message") ? " " + Texts(panel) : "";
+            m_Out.WriteLine("[open] " + name + message);
+        }
+    }
+
+    private static string Texts(Component root)
+    {
+        return string.Join(" | ", root.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.text));
+    }
+
+    /// <summary>
+    /// Runs one typed command; returns false on quit.
+    /// </summary>
+    public bool Execute(string line)
+    {
+        var words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+        {
+            return true;
+        }
+        try
+        {
+            switch (words[0])
+            {
+                case "look": Look(); break;
+                case "click": Click(Find(words[1], words[2])); break;
+                case "toggle": Find(words[1], words[2]).GetComponent<Toggle>().isOn = words[3] == "on"; break;
+                case "type":
+                    var text = line.Trim().Split(' ', 4).Length > 3 ? line.Trim().Split(' ', 4)[3] : "";
+                    Find(words[1], words[2]).GetComponent<InputField>().text = text == "\"\"" ? "" : text.Trim('"');
+                    break;
+                case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
+                case "back": Input.PressKey(KeyCode.Escape); break;
+                case "quit":
+                    EngineLoop.Quit();
+                    isQuit = true;
+                    return false;
+                default: m_Out.WriteLine("commands: look, click PANEL FIELD, toggle PANEL FIELD on|off, type PANEL FIELD TEXT, key KEYCODE, back, quit"); break;
+            }
+        }
+        catch (Exception e) when (e is InvalidOperationException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException)
+        {
+            m_Out.WriteLine("? " + e.Message);
+        }
+        return true;
+    }
+
+    private void Look()
+    {
+        foreach (var panel in m_Shown.Keys)
+        {
+            m_Out.WriteLine(panel.GetType().Name);
+            var sb = new StringBuilder();
+            foreach (var c in panel.GetComponentsInChildren<Component>())
+            {
+                var path = PathOf(panel.transform, c.transform);
+                switch (c)
+                {
+                    case Text t when !string.IsNullOrEmpty(t.text): m_Out.WriteLine("  text   " + path + ": " + t.text); break;
+                    case Button b: m_Out.WriteLine("  button " + path); break;
+                    case Toggle t: m_Out.WriteLine("  toggle " + path + ": " + (t.isOn ? "on" : "off")); break;
+                    case InputField f: m_Out.WriteLine("  input  " + path + ": " + f.text); break;
+                }
+            }
+        }
+    }
+
+    private static string PathOf(Transform root, Transform t)
+    {
+        var parts = new List<string>();
+        for (; t != null && t != root; t = t.parent)
+        {
+            parts.Insert(0, t.name);
+        }
+        return string.Join("/", parts);
+    }
+
+    /// <summary>
+    /// FIELD is a serialized field of the panel or a child path below it.
+    /// </summary>
+    private Component Find(string panelName, string field)
+    {
+        var panel = m_Shown.Keys.LastOrDefault(p => p.GetType().Name == panelName)
+            ?? throw new InvalidOperationException("no open panel " + panelName);
+        var info = panel.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        var value = info?.GetValue(panel);
+        var target = value is Component c ? c.transform : value is GameObject g ? g.transform : panel.transform.Find(field);
+        return target ?? throw new InvalidOperationException("no " + field + " in " + panelName);
+    }
+
+    private static void Click(Component target)
+    {
+        var button = target.GetComponent<Button>() ?? throw new InvalidOperationException(target.name + " is not a button");
+        button.onClick.Invoke();
+    }
+}
