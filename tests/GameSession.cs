@@ -37,7 +37,7 @@ public sealed class GameSession : IDisposable
     {
         saveFolder = save ?? Directory.CreateTempSubdirectory("save").FullName;
         Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", saveFolder);
-        m_Player = Activator.CreateInstance(TypeOf("Player"), m_Output);
+        m_Player = Activator.CreateInstance(m_Context.LoadFromAssemblyName(new AssemblyName("Player")).GetType("Player"), m_Output);
         Call(m_Player, "Start");
         Run(3);
     }

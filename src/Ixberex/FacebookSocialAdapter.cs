@@ -4,7 +4,8 @@ namespace Ixberex
 {
     /// <summary>
     /// Facebook access. This build has no Facebook SDK, so the player is never logged in: there is
-    /// no self info, no friend scores, nothing is posted and an invite answers cancelled.
+    /// no self info, no friend scores, nothing is posted and an invite answers cancelled (a test
+    /// may make it answer finished).
     /// </summary>
     public class FacebookSocialAdapter : TSingleton<FacebookSocialAdapter>
     {
@@ -29,12 +30,23 @@ namespace Ixberex
         }
 
         /// <summary>
-        /// callback(false): the invite was cancelled. OnFBRequestFinsh is sent only for a finished
-        /// request, so nothing is sent.
+        /// Set only by tests: while false, as it always is in the game, the Facebook stand-in
+        /// answers every friend request cancelled.
+        /// </summary>
+        public static bool testRequestsFinish;
+
+        /// <summary>
+        /// callback(finished) with the Facebook answer; a finished request is also sent as
+        /// SDKEventID.OnFBRequestFinsh.
         /// </summary>
         public void InviteFriends(Action<bool> callback)
         {
-            callback(false);
+            bool finished = testRequestsFinish;
+            callback(finished);
+            if (finished)
+            {
+                TSingleton<EventSystem>.S.Send(SDKEventID.OnFBRequestFinsh);
+            }
         }
 
         /// <summary>

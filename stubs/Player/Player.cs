@@ -8,6 +8,7 @@ using System.Text;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class Player
@@ -22,7 +23,7 @@ public class Player
         m_Out = output;
     }
 
-    public bool isQuit { get; private set; }
+    public bool isQuit => EngineLoop.hasQuit;
 
     /// <summary>
     /// The first scene holds one object, with AppLoader on it.
@@ -39,22 +40,25 @@ public class Player
     }
 
     /// <summary>
-    /// Prints each panel that opens or closes, with the texts of message panels.
+    /// Prints each panel that opens or closes, and the texts of message panels whenever they change.
     /// </summary>
     private void Report()
     {
         var open = UnityEngine.Object.FindObjectsOfType<AbstractPanel>().Where(p => p.gameObject.activeInHierarchy).ToList();
         foreach (var panel in m_Shown.Keys.Where(p => !open.Contains(p)).ToList())
         {
-            m_Out.WriteLine("[close] " + m_Shown[panel]);
+            m_Out.WriteLine("[close] " + panel.GetType().Name);
             m_Shown.Remove(panel);
         }
-        foreach (var panel in open.Where(p => !m_Shown.ContainsKey(p)))
+        foreach (var panel in open)
         {
-            m_Shown[panel] = panel.GetType().Name;
             var name = panel.GetType().Name;
-            var message = name.Contains("Msg") || name.Contains("Message") ? " " + Texts(panel) : "";
-            m_Out.WriteLine("[open] " + name + message);
+            var texts = name.Contains("Msg") || name.Contains("Message") ? Texts(panel) : "";
+            if (!m_Shown.TryGetValue(panel, out var shown) || shown != texts)
+            {
+                m_Out.WriteLine((shown == null ? "[open] " : "[text] ") + name + (texts.Length > 0 ? " " + texts : ""));
+                m_Shown[panel] = texts;
+            }
         }
     }
 
@@ -88,7 +92,6 @@ public class Player
                 case "back": Input.PressKey(KeyCode.Escape); break;
                 case "quit":
                     EngineLoop.Quit();
-                    isQuit = true;
                     return false;
                 default: m_Out.WriteLine("commands: look, click PANEL FIELD, toggle PANEL FIELD on|off, type PANEL FIELD TEXT, key KEYCODE, back, quit"); break;
             }
@@ -143,9 +146,17 @@ public class Player
         return target ?? throw new InvalidOperationException("no " + field + " in " + panelName);
     }
 
+    /// <summary>
+    /// A touch on the target: the pointer moves there and presses, and the target's pointer
+    /// handlers hear it, as a click on a button does.
+    /// </summary>
     private static void Click(Component target)
     {
-        var button = target.GetComponent<Button>() ?? throw new InvalidOperationException(target.name + " is not a button");
-        button.onClick.Invoke();
+        var data = new PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = target.transform.position };
+        Input.PressMouse(target.transform.position);
+        ExecuteEvents.Execute<IPointerEnterHandler>(target.gameObject, data, (h, d) => h.OnPointerEnter((PointerEventData)d));
+        ExecuteEvents.Execute<IPointerDownHandler>(target.gameObject, data, (h, d) => h.OnPointerDown((PointerEventData)d));
+        ExecuteEvents.Execute<IPointerUpHandler>(target.gameObject, data, (h, d) => h.OnPointerUp((PointerEventData)d));
+        ExecuteEvents.Execute<IPointerClickHandler>(target.gameObject, data, (h, d) => h.OnPointerClick((PointerEventData)d));
     }
 }

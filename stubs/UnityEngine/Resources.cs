@@ -66,7 +66,8 @@ namespace UnityEngine
                     }
                 }
             }
-            return null;
+            // An untyped load of a name with no file is art, as a texture: a blank placeholder.
+            return t == typeof(Object) ? new Texture2D(0, 0) : null;
         }
 
     }

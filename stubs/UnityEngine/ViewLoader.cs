@@ -97,7 +97,7 @@ namespace UnityEngine
         {
             if (!s_Types.TryGetValue(name, out Type type))
             {
-                foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (Assembly asm in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(ViewLoader).Assembly).Assemblies)
                 {
                     type = type ?? asm.GetType(name);
                 }

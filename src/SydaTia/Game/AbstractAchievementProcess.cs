@@ -75,7 +75,7 @@ namespace SydaTia.Game
 
 
         /// <summary>
-        /// Tracking is needed while any achievement is below TRACKING.
+        /// Tracking is needed while any achievement is not yet complete (below COMPLATE).
         /// </summary>
         protected bool CheckNeedTrigger()
         {
@@ -86,7 +86,7 @@ namespace SydaTia.Game
 
             for (int i = 0; i < m_Achievements.Count; ++i)
             {
-                if (m_Achievements[i].state < AchievementState.TRACKING)
+                if (m_Achievements[i].state < AchievementState.COMPLATE)
                 {
                     return true;
                 }

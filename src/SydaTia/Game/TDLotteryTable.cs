@@ -27,13 +27,13 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Walks rows from the second-to-last down to index 1, comparing index with each row's
+        /// Walks rows from the second-to-last down to index 0, comparing index with each row's
         /// chance. It returns the row after the first one whose chance is below index, and returns
         /// row 0 when none is.
         /// </summary>
         static private TDLottery GetRandomPrizeByChance(int index)
         {
-            for (int i = dataList.Count - 2; i > 0; --i)
+            for (int i = dataList.Count - 2; i >= 0; --i)
             {
                 if ((int)index > (int)dataList[i].chance)
                 {

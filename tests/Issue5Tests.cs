@@ -1,0 +1,285 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+public class Issue5Tests
+{
+    private const string ItemDB = "SydaTia.Game.ItemDB";
+    private const string Cell = "ItemList/Content/Cell(Clone)/m_Button";
+
+    /// <summary>
+    /// A session in the yard with a born frog and today's sign-in taken.
+    /// </summary>
+    private static GameSession Born()
+    {
+        var game = new GameSession();
+        game.Run(4);
+        game.Do("type BornPanel m_NameInput Ribbit");
+        game.Do("click BornPanel m_OKButton");
+        game.Do("click BornInfoShowPanel m_OKButton");
+        game.Do("click SignPanel m_SignButton");
+        game.Do("click SignPanel m_CloseButton");
+        return game;
+    }
+
+    private static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+    }
+
+    private static object Singleton(GameSession game, string type)
+    {
+        return game.TypeOf("Ixberex.TSingleton`1").MakeGenericType(game.TypeOf(type)).GetProperty("S").GetValue(null);
+    }
+
+    /// <summary>
+    /// Items the player owns (bought or brought home) before the job starts.
+    /// </summary>
+    private static void Give(GameSession game, int id, int count)
+    {
+        Call(game.Data(ItemDB), "AddItem2WareHouse", id, count, true);
+    }
+
+    private static int Stock(GameSession game, int id)
+    {
+        var pair = Call(game.Data(ItemDB), "FindWareHouseItemPair", id);
+        return pair == null ? 0 : (int)GameSession.Get(pair, "b");
+    }
+
+    private static (int, int) Slot(GameSession game, string cell, int index)
+    {
+        var pair = Call(GameSession.Get(GameSession.Get(game.Data(ItemDB), "tableBag"), cell), "GetItemPair", index);
+        return ((int)GameSession.Get(pair, "a"), (int)GameSession.Get(pair, "b"));
+    }
+
+    private static object LastEvent(GameSession game)
+    {
+        return GameSession.Get(game.Data("SydaTia.Game.FrogInfo"), "GetLastTimeLineEvent");
+    }
+
+    private static IList List(GameSession game, string list)
+    {
+        return (IList)GameSession.Get(game.Data("SydaTia.Game.ActiveInfo"), list);
+    }
+
+    /// <summary>
+    /// Packs a rice ball, a clover and a desert map (scenery 6) through the prepare and bag panels.
+    /// </summary>
+    private static void Pack(GameSession game)
+    {
+        Give(game, 101, 2);
+        Give(game, 301, 2);
+        Give(game, 204, 1);
+        game.Do("click YardPanel m_HouseButton");
+        game.Do("click HousePanel m_PrepareLinkButton");
+        foreach (var slot in new[] { "Food0", "Luck0", "Prop0" })
+        {
+            game.Do("click PreparePanel TablePage/" + slot + "/m_Button");
+            game.Do("click BagPanel " + Cell);
+        }
+    }
+
+    /// <summary>
+    /// F2 forces the frog's next event; the game then reloads the yard, which shows new tips.
+    /// </summary>
+    private static string F2(GameSession game)
+    {
+        game.Do("key F2");
+        game.Run(2);
+        return game.output + game.Do("look");
+    }
+
+    /// <summary>
+    /// Presses F2 until the forced event is a trip; returns what was shown meanwhile.
+    /// </summary>
+    private static string Leave(GameSession game)
+    {
+        var shown = "";
+        for (int i = 0; i < 40 && GameSession.Get(LastEvent(game), "GetFrogState").ToString() != "Traveling"; i++)
+        {
+            shown += F2(game);
+        }
+        return shown;
+    }
+
+    /// <summary>
+    /// Rewrites the end of the last friend timeline event in the saved FriendsInfo.
+    /// </summary>
+    private static void SetVisitEnd(string save, DateTime end)
+    {
+        var file = Path.Combine(save, "FriendsInfo.json");
+        var json = JsonNode.Parse(File.ReadAllText(file));
+        var events = json["a"].AsArray();
+        events[events.Count - 1]["b"] = end.Ticks.ToString();
+        File.WriteAllText(file, json.ToJsonString());
+    }
+
+    [Fact]
+    public void PackingTheBagMovesItemsFromTheWarehouseAndResetPutsThemBack()
+    {
+        using var game = Born();
+        Pack(game);
+
+        Assert.Equal((101, 1), Slot(game, "foodCell", 0));
+        Assert.Equal((301, 1), Slot(game, "luckyCell", 0));
+        Assert.Equal((204, 1), Slot(game, "propCell", 0));
+        Assert.Equal((1, 1, 0), (Stock(game, 101), Stock(game, 301), Stock(game, 204)));
+        Assert.Contains("TablePage/Prop0/m_CountLabel: 1", game.Do("look"));
+
+        game.Do("click PreparePanel TablePage/m_ResetButton");
+        Assert.Equal((0, 0), Slot(game, "foodCell", 0));
+        Assert.Equal((0, 0), Slot(game, "propCell", 0));
+        Assert.Equal((2, 2, 1), (Stock(game, 101), Stock(game, 301), Stock(game, 204)));
+        Assert.DoesNotContain("m_CountLabel", game.Do("look"));
+    }
+
+    [Fact]
+    public void WithAPackedBagTheFrogTravelsAndComesBackWithASouvenirMail()
+    {
+        using var game = Born();
+        Pack(game);
+        var shown = Leave(game);
+
+        var trip = LastEvent(game);
+        Assert.Equal("Traveling", GameSession.Get(trip, "GetFrogState").ToString());
+        Assert.Equal(6, GameSession.Get(GameSession.Get(trip, "traveller"), "a"));
+        Assert.Equal(1, GameSession.Get(game.Data("SydaTia.Game.FrogInfo"), "travelTimes"));
+        Assert.Equal((0, 0), Slot(game, "foodCell", 0));
+        Assert.Equal((0, 0), Slot(game, "propCell", 0));
+        Assert.Contains("text   m_MessageLabel: Ribbit has left on a trip.", shown);
+        var notes = (IList)GameSession.Get(Singleton(game, "Ixberex.SocialMgr"), "notifications");
+        Assert.Contains("Your frog is back home!", Assert.Single(notes.Cast<object>()).ToString());
+        game.Do("click MessageTipsPanel m_OKButton");
+
+        shown = F2(game);
+        Assert.Contains("text   m_MessageLabel: Ribbit is back from Golden Desert!", shown);
+        var souvenir = List(game, "m_MailLists").Cast<object>().Single(m => (int)GameSession.Get(m, "process") == 3);
+        Assert.Equal(1, GameSession.Get(souvenir, "senderID"));
+        Assert.Equal(100f, Convert.ToSingle(GameSession.Get(game.Data("SydaTia.Game.JournayInfo"), "d")));
+        Assert.NotEqual("Traveling", GameSession.Get(LastEvent(game), "GetFrogState").ToString());
+    }
+
+    [Fact]
+    public void TheMailPanelOpensALetterAndASouvenirMailAndATipShowsOnce()
+    {
+        using var game = Born();
+        Pack(game);
+        Leave(game);
+        game.Do("click MessageTipsPanel m_OKButton");
+        F2(game);
+        Assert.Single(List(game, "m_TipsLists"));
+        game.Do("click MessageTipsPanel m_OKButton");
+        Assert.Empty(List(game, "m_TipsLists"));
+
+        var panel = game.Do("click YardPanel m_MailButton") + game.Do("look");
+        Assert.Contains("A letter from Ribbit", panel);
+        Assert.Contains("Gifts from Ribbit", panel);
+
+        game.Do("click MailPanel MailList/Content/Cell(Clone)/m_Button");
+        var photo = game.Do("click MsgBoxPanel m_OKButton") + game.Do("look");
+        Assert.Contains("[open] PhotoShowPanel", photo);
+        var letter = Assert.Single(List(game, "m_LetterLists"));
+        Assert.Equal(6, GameSession.Get(letter, "letterID"));
+        game.Do("click PhotoShowPanel m_CloseButton");
+
+        var gold = (int)GameSession.Get(game.Data(ItemDB), "goldCount");
+        game.Do("click MailPanel MailList/Content/Cell(Clone)/m_Button");
+        Assert.Contains("[open] ReceiveItemPanel", game.Do("click MsgBoxPanel m_OKButton"));
+        Assert.Empty(List(game, "m_MailLists"));
+        Assert.InRange((int)GameSession.Get(game.Data(ItemDB), "goldCount") - gold, 40, 79);
+        Assert.InRange(Stock(game, 406), 1, 2);
+        Assert.InRange(Stock(game, 405), 1, 2);
+    }
+
+    [Fact]
+    public void TheAlbumListsLettersNewestFirstAndDeletesOne()
+    {
+        using var game = Born();
+        var letters = List(game, "m_LetterLists");
+        foreach (var id in new[] { 1, 2 })
+        {
+            var info = Activator.CreateInstance(game.TypeOf("SydaTia.Game.LetterInfo"), id, 1, DateTime.Now.AddHours(id - 3).Ticks);
+            Call(GameSession.Get(Singleton(game, "SydaTia.Game.GameplayMgr"), "activeMgr"), "AddLetterInfo", info);
+        }
+        game.Do("click YardPanel m_HouseButton");
+        game.Do("click HousePanel m_BookMarkLinkButton");
+        Assert.Equal(2, game.Do("look").Split("PhotoList/Content/Cell(Clone)/m_Button").Length - 1);
+
+        Assert.Contains("[open] PhotoShowPanel", game.Do("click AlbumPanel PhotoList/Content/Cell(Clone)/m_Button"));
+        Assert.Contains("m_NoteLabel: ", game.Do("look"));
+        game.Do("click PhotoShowPanel m_DeleteButton");
+        var closed = game.Do("click DeleteLetterPanel m_Confirm");
+        Assert.Contains("[close] PhotoShowPanel", closed);
+        Assert.Equal(1, GameSession.Get(Assert.Single(letters), "letterID"));
+        Assert.Equal(1, game.Do("look").Split("PhotoList/Content/Cell(Clone)/m_Button").Length - 1);
+    }
+
+    [Fact]
+    public void AFriendVisitsIsFedAndLeavesAGiftMail()
+    {
+        string save;
+        using (var first = Born())
+        {
+            F2(first);
+            save = first.saveFolder;
+        }
+        SetVisitEnd(save, DateTime.Now.AddSeconds(5));
+        using (var game = new GameSession(save))
+        {
+            game.Run(2);
+            Thread.Sleep(5000);
+            var shown = F2(game);
+            var visit = ((IList)GameSession.Get(game.Data("SydaTia.Game.FriendsInfo"), "a")).Cast<object>().Last();
+            var friend = (int)GameSession.Get(visit, "d");
+            Assert.InRange(friend, 2, 4);
+            Assert.Contains("came to visit Ribbit.", shown);
+            game.Do("click MessageTipsPanel m_OKButton");
+
+            Give(game, 401, 2);
+            Assert.Contains("[open] BagPanel", game.Do("click YardPanel FriendAnim/m_Button"));
+            game.Do("click BagPanel " + Cell);
+            Assert.Equal(401, GameSession.Get(visit, "e"));
+            Assert.Equal(1, Stock(game, 401));
+        }
+        SetVisitEnd(save, DateTime.Now.AddMinutes(-1));
+        using (var game = new GameSession(save))
+        {
+            game.Run(2);
+            Assert.Contains("enjoyed Ribbit's snack", game.Do("look"));
+            game.Do("click MessageTipsPanel m_OKButton");
+            var gift = Assert.Single(List(game, "m_MailLists"));
+            Assert.Equal("True", GameSession.Get(gift, "action"));
+
+            var gold = (int)GameSession.Get(game.Data(ItemDB), "goldCount");
+            var tickets = (int)GameSession.Get(game.Data(ItemDB), "lotteryTicketCount");
+            game.Do("click YardPanel m_MailButton");
+            game.Do("click MailPanel MailList/Content/Cell(Clone)/m_Button");
+            Assert.Contains("[open] ReceiveItemPanel", game.Do("click MsgBoxPanel m_OKButton"));
+            Assert.InRange((int)GameSession.Get(game.Data(ItemDB), "goldCount") - gold, 15, 29);
+            Assert.Equal(tickets + 1, GameSession.Get(game.Data(ItemDB), "lotteryTicketCount"));
+            Assert.Empty(List(game, "m_MailLists"));
+        }
+    }
+
+    [Fact]
+    public void TouchingTheFrogShowsAChatLine()
+    {
+        using var game = Born();
+        var state = GameSession.Get(LastEvent(game), "GetFrogState");
+        game.Do("click YardPanel m_HouseButton");
+        var frog = Regex.Match(game.Do("look"), "button (\\S*" + state + ")\n").Groups[1].Value;
+        game.Do("click HousePanel " + frog);
+        var chat = Regex.Match(game.Do("look"), frog + "/m_FrogChat: (.+)").Groups[1].Value;
+
+        var ai = ((IList)GameSession.Get(game.Data("SydaTia.Game.FrogAIInfo"), "stateAIInfo"))[(int)state];
+        Assert.Equal(1, GameSession.Get(ai, "clickCount"));
+        var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "language_en.txt"))
+            .Where(l => l.StartsWith("FROG_CHAT_")).Select(l => l.Split('\t')[1]);
+        Assert.Contains(lines, l => l.StartsWith(chat));
+    }
+}
