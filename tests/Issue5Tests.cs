@@ -228,11 +228,13 @@ public class Issue5Tests
             F2(first);
             save = first.saveFolder;
         }
-        SetVisitEnd(save, DateTime.Now.AddSeconds(5));
+        // The frog is alone until a few seconds after the next start; then a visit may begin.
+        var alone = DateTime.Now.AddSeconds(8);
+        SetVisitEnd(save, alone);
         using (var game = new GameSession(save))
         {
             game.Run(2);
-            Thread.Sleep(5000);
+            Thread.Sleep(alone - DateTime.Now + TimeSpan.FromSeconds(0.5));
             var shown = F2(game);
             var visit = ((IList)GameSession.Get(game.Data("SydaTia.Game.FriendsInfo"), "a")).Cast<object>().Last();
             var friend = (int)GameSession.Get(visit, "d");
