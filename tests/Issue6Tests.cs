@@ -248,6 +248,7 @@ public class Issue6Tests
         Assert.Equal(urls.OrderBy(u => u), shown.OrderBy(u => u));
 
         Assert.Contains("[open] NativeAdPanel", game.Do("click HousePanel m_TVButton"));
+        Assert.Contains("[close] NativeAdPanel", game.Do("click NativeAdPanel m_NativeAdView/m_CloseButton"));
     }
 
     [Fact]
