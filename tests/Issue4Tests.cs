@@ -168,7 +168,7 @@ public class Issue4Tests
         using var game = Born();
         game.Do("click YardPanel m_ShopButton");
         game.Do("click ShopPanel m_AddGoldButton");
-        Assert.Equal(6, Regex.Matches(game.Do("look"), "button m_SellView/Content/Cell\\(Clone\\)\n").Count);
+        Assert.Equal(6, Regex.Matches(game.Do("look"), "button m_SellView/Content/Cell\\(Clone\\)(\\[\\d\\])?\n").Count);
 
         game.Do("click PurchasePanel m_SellView/Content/Cell(Clone)");
         Assert.Equal(500, Gold(game));

@@ -208,7 +208,7 @@ public class Issue5Tests
         }
         game.Do("click YardPanel m_HouseButton");
         game.Do("click HousePanel m_BookMarkLinkButton");
-        Assert.Equal(2, game.Do("look").Split("PhotoList/Content/Cell(Clone)/m_Button").Length - 1);
+        Assert.Equal(2, Regex.Matches(game.Do("look"), @"PhotoList/Content/Cell\(Clone\)(\[\d\])?/m_Button").Count);
 
         Assert.Contains("[open] PhotoShowPanel", game.Do("click AlbumPanel PhotoList/Content/Cell(Clone)/m_Button"));
         Assert.Contains("m_NoteLabel: ", game.Do("look"));
@@ -216,7 +216,7 @@ public class Issue5Tests
         var closed = game.Do("click DeleteLetterPanel m_Confirm");
         Assert.Contains("[close] PhotoShowPanel", closed);
         Assert.Equal(1, GameSession.Get(Assert.Single(letters), "letterID"));
-        Assert.Equal(1, game.Do("look").Split("PhotoList/Content/Cell(Clone)/m_Button").Length - 1);
+        Assert.Single(Regex.Matches(game.Do("look"), @"PhotoList/Content/Cell\(Clone\)(\[\d\])?/m_Button"));
     }
 
     [Fact]

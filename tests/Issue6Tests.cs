@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class Issue6Tests
@@ -62,7 +63,7 @@ public class Issue6Tests
         Assert.Contains("[close] AchievementUnlockPanel", game.output);
 
         Assert.Contains("m_AchievementPoint: 1", game.Do("click MainTopMenuPanel m_FrogInfoButton") + game.Do("look"));
-        Assert.Matches("AchievementItem.Clone./m_ShowText: Done", game.Do("click FrogInfoPanel m_AchievementButton") + game.Do("look"));
+        Assert.Matches(@"AchievementItem.Clone.(\[\d+\])?/m_ShowText: Done", game.Do("click FrogInfoPanel m_AchievementButton") + game.Do("look"));
     }
 
     [Fact]
@@ -201,7 +202,7 @@ public class Issue6Tests
         foreach (var line in game.Do("look").Split('\n'))
         {
             masked |= line.Contains("/m_MaskImage/Label: Not found yet");
-            if (line.Contains("IconTagLongItem(Clone)/m_DescribeLabel: "))
+            if (Regex.IsMatch(line, @"IconTagLongItem\(Clone\)(\[\d+\])?/m_DescribeLabel: "))
             {
                 cells.Add((line.Split(": ", 2)[1].Trim(), masked));
                 masked = false;

@@ -123,14 +123,36 @@ public class Player
         }
     }
 
+    /// <summary>
+    /// Child names joined by '/'; the second and later of same-named siblings (such as list cells)
+    /// get their place among them, e.g. "Cell(Clone)[2]".
+    /// </summary>
     private static string PathOf(Transform root, Transform t)
     {
         var parts = new List<string>();
         for (; t != null && t != root; t = t.parent)
         {
-            parts.Insert(0, t.name);
+            var same = Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild).Where(c => c.name == t.name).ToList();
+            var place = same.IndexOf(t) + 1;
+            parts.Insert(0, place > 1 ? t.name + "[" + place + "]" : t.name);
         }
         return string.Join("/", parts);
+    }
+
+    private static Transform Child(Transform root, string path)
+    {
+        foreach (var part in path.Split('/'))
+        {
+            var open = part.EndsWith("]") ? part.LastIndexOf('[') : -1;
+            var name = open > 0 ? part.Substring(0, open) : part;
+            var place = open > 0 ? int.Parse(part.Substring(open + 1, part.Length - open - 2)) : 1;
+            root = Enumerable.Range(0, root.childCount).Select(root.GetChild).Where(c => c.name == name).Skip(place - 1).FirstOrDefault();
+            if (root == null)
+            {
+                return null;
+            }
+        }
+        return root;
     }
 
     /// <summary>
@@ -142,7 +164,7 @@ public class Player
             ?? throw new InvalidOperationException("no open panel " + panelName);
         var info = panel.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
         var value = info?.GetValue(panel);
-        var target = value is Component c ? c.transform : value is GameObject g ? g.transform : panel.transform.Find(field);
+        var target = value is Component c ? c.transform : value is GameObject g ? g.transform : Child(panel.transform, field);
         return target ?? throw new InvalidOperationException("no " + field + " in " + panelName);
     }
 
