@@ -7,8 +7,8 @@ namespace Ixberex
     /// </summary>
     public class AppConfig : TSingleton<AppConfig>
     {
-        public string WeMobAppkey { get; private set; } = string.Empty;
-        public string WeMobChannelID { get; private set; } = string.Empty;
+        public string WeMobAppkey { get; } = string.Empty;
+        public string WeMobChannelID { get; } = string.Empty;
 
         public void InitAppConfig()
         {
@@ -21,7 +21,7 @@ namespace Ixberex
     /// </summary>
     public class SDKConfig : TSingleton<SDKConfig>
     {
-        public BuglyConfig buglyConfig { get; private set; } = new BuglyConfig();
+        public BuglyConfig buglyConfig { get; } = new BuglyConfig();
     }
 
     [Serializable]

@@ -6,7 +6,7 @@ namespace Ixberex
     /// An int kept in memory XORed with a per-instance key, so a memory scan does not find the
     /// plain value. Converts to and from int implicitly.
     /// </summary>
-    public struct EInt : IEquatable<EInt>
+    public struct EInt
     {
         private static int s_NextKey = Environment.TickCount;
 
@@ -32,31 +32,6 @@ namespace Ixberex
         public static implicit operator int(EInt e)
         {
             return e.value;
-        }
-
-        public static bool operator ==(EInt a, EInt b)
-        {
-            return a.value == b.value;
-        }
-
-        public static bool operator !=(EInt a, EInt b)
-        {
-            return a.value != b.value;
-        }
-
-        public bool Equals(EInt other)
-        {
-            return value == other.value;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is EInt && Equals((EInt)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return value;
         }
 
         public override string ToString()

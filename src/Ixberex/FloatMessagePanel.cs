@@ -9,7 +9,7 @@ namespace Ixberex
     /// </summary>
     public class FloatMessagePanel : AbstractPanel
     {
-        public const float SHOW_TIME = 2f;
+        private const float SHOW_TIME = 2f;
 
         [SerializeField]
         private Text m_MsgLabel;
@@ -19,17 +19,8 @@ namespace Ixberex
         protected override void OnPanelOpen(params object[] args)
         {
             m_MsgLabel.text = args[0] as string;
-            if (m_TimerID > 0)
-            {
-                TMonoSingleton<Timer>.S.Cancel(m_TimerID);
-            }
-            m_TimerID = TMonoSingleton<Timer>.S.Post2Really(OnTimeUp, SHOW_TIME, 1);
-        }
-
-        private void OnTimeUp(int count)
-        {
-            m_TimerID = 0;
-            CloseSelfPanel();
+            TMonoSingleton<Timer>.S.Cancel(m_TimerID);
+            m_TimerID = TMonoSingleton<Timer>.S.Post2Really(count => CloseSelfPanel(), SHOW_TIME, 1);
         }
     }
 }

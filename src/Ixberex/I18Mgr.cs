@@ -12,13 +12,13 @@ namespace Ixberex
     {
         private const string LANGUAGE_KEY = "i18_language";
 
-        private static Dictionary<string, string> s_Prefixes = new Dictionary<string, string>
+        private static Dictionary<SystemLanguage, string> s_Prefixes = new Dictionary<SystemLanguage, string>
         {
-            { "English", "en" }, { "Chinese", "zh" }, { "ChineseSimplified", "zh" }, { "ChineseTraditional", "zh_tw" },
+            { SystemLanguage.English, "en" }, { SystemLanguage.ChineseSimplified, "zh" },
         };
 
         /// <summary>
-        /// The file prefix of the current language; a language without one falls back to "en".
+        /// The file prefix of the current language; a language without a table falls back to "en".
         /// </summary>
         public string langugePrefix
         {
@@ -26,7 +26,7 @@ namespace Ixberex
             {
                 string prefix;
                 var language = (SystemLanguage)PlayerPrefs.GetInt(LANGUAGE_KEY, (int)SystemLanguage.English);
-                return s_Prefixes.TryGetValue(language.ToString(), out prefix) ? prefix : "en";
+                return s_Prefixes.TryGetValue(language, out prefix) ? prefix : "en";
             }
         }
 

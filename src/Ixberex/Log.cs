@@ -22,11 +22,6 @@ namespace Ixberex
             Write("[W] ", msg);
         }
 
-        public static void w(string msg, params object[] args)
-        {
-            Write("[W] ", Format(msg, args));
-        }
-
         public static void e(object msg)
         {
             Write("[E] ", msg);

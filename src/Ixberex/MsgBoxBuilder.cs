@@ -10,7 +10,6 @@ namespace Ixberex
         public bool isModal { get; private set; }
         public string okButtonTitle { get; private set; }
         public string cancelButtonTitle { get; private set; }
-        public MsgBoxUIStyle uiStyle { get; private set; }
         public string title { get; private set; }
         public string context { get; private set; }
         public Action cancelListener { get; private set; }
@@ -37,9 +36,11 @@ namespace Ixberex
             return this;
         }
 
+        /// <summary>
+        /// Default is the only style, so nothing changes.
+        /// </summary>
         public MsgBoxBuilder SetUIStyle(MsgBoxUIStyle style)
         {
-            uiStyle = style;
             return this;
         }
 

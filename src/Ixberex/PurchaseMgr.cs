@@ -8,8 +8,6 @@ namespace Ixberex
     /// </summary>
     public class PurchaseMgr : TMonoSingleton<PurchaseMgr>
     {
-        private bool m_IsPurchaseReady;
-
         /// <summary>
         /// Every platform this game runs on has a billing store.
         /// </summary>
@@ -21,10 +19,7 @@ namespace Ixberex
         /// <summary>
         /// True once the store has taken the product list.
         /// </summary>
-        public bool IsPurchaseReady
-        {
-            get { return m_IsPurchaseReady; }
-        }
+        public bool IsPurchaseReady { get; private set; }
 
         /// <summary>
         /// Offers the products of the purchase table to the store; sends OnPurchaseInitSuccess when it
@@ -37,7 +32,7 @@ namespace Ixberex
 
         private void OnStoreInit(bool isReady)
         {
-            m_IsPurchaseReady = isReady;
+            IsPurchaseReady = isReady;
             if (isReady)
             {
                 TSingleton<EventSystem>.S.Send(SDKEventID.OnPurchaseInitSuccess);

@@ -88,7 +88,7 @@ namespace Ixberex
 
         private static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "app_config");
         private static List<ConfigHandler> m_DataList = new List<ConfigHandler>();
-        private static Dictionary<string, ConfigHandler> m_Handlers;
+        private static Dictionary<string, ConfigHandler> m_Handlers = new Dictionary<string, ConfigHandler>();
 
         public static TDTableMetaData metaData
         {
@@ -121,7 +121,7 @@ namespace Ixberex
 
         public static void Reset()
         {
-            m_Handlers = new Dictionary<string, ConfigHandler>();
+            m_Handlers.Clear();
             foreach (var handler in m_DataList)
             {
                 if (handler.bundleID != null && !m_Handlers.ContainsKey(handler.bundleID))
@@ -136,10 +136,6 @@ namespace Ixberex
         /// </summary>
         public static ConfigHandler GetConfigHandler(string bundleID)
         {
-            if (m_Handlers == null)
-            {
-                Reset();
-            }
             ConfigHandler handler;
             m_Handlers.TryGetValue(bundleID, out handler);
             return handler;

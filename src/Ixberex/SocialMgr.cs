@@ -10,12 +10,7 @@ namespace Ixberex
     /// </summary>
     public class SocialMgr : TSingleton<SocialMgr>
     {
-        private List<(string title, string msg, DateTime time)> m_Notifications = new List<(string title, string msg, DateTime time)>();
-
-        public List<(string title, string msg, DateTime time)> notifications
-        {
-            get { return m_Notifications; }
-        }
+        public List<(string title, string msg, DateTime time)> notifications { get; } = new List<(string title, string msg, DateTime time)>();
 
         public void Init()
         {
@@ -27,7 +22,7 @@ namespace Ixberex
         /// </summary>
         public void CleanNotification()
         {
-            m_Notifications.Clear();
+            notifications.Clear();
         }
 
         /// <summary>
@@ -35,7 +30,7 @@ namespace Ixberex
         /// </summary>
         public void NotificationMessage(string title, string msg, DateTime time)
         {
-            m_Notifications.Add((title, msg, time));
+            notifications.Add((title, msg, time));
             Log.i("[Notification] {0} {1} at {2}", title, msg, time);
         }
 

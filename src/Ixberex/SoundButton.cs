@@ -1,24 +1,12 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Ixberex
 {
     /// <summary>
-    /// Plays defaultClickSound when the Button on this object is clicked.
+    /// Button sound; defaultClickSound is the resource name of the common click.
     /// </summary>
-    [RequireComponent(typeof(Button))]
     public class SoundButton : MonoBehaviour
     {
         public static string defaultClickSound { get; set; }
-
-        void Awake()
-        {
-            GetComponent<Button>().onClick.AddListener(OnClick);
-        }
-
-        private void OnClick()
-        {
-            TMonoSingleton<AudioMgr>.S.PlaySound(defaultClickSound);
-        }
     }
 }

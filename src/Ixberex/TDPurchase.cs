@@ -15,10 +15,6 @@ namespace Ixberex
         private string m_ServiceClass;
         private string m_ServiceMethod;
 
-        public void Reset()
-        {
-        }
-
         public string id { get { return m_Id; } }
         public int itemNum { get { return m_ItemNum; } }
         /// <summary>

@@ -26,7 +26,6 @@ namespace Ixberex
                 TDPurchase memberInstance = new TDPurchase();
                 memberInstance.ReadRow(_reader, filedIndex);
                 OnAddRow(memberInstance);
-                memberInstance.Reset();
             }
             Log.i(string.Format("Parse Success TDPurchase"));
         }
@@ -43,11 +42,6 @@ namespace Ixberex
                 m_DataCache.Add(_id, memberInstance);
                 m_DataList.Add(memberInstance);
             }
-        }
-
-        public static void Reload(byte[] fileData)
-        {
-            Parse(fileData);
         }
 
         public static int count { get { return m_DataCache.Count; } }

@@ -9,7 +9,6 @@ namespace Ixberex
     public static class UIDataTable
     {
         private static readonly Dictionary<int, PageData> s_Datas = new Dictionary<int, PageData>();
-        private static bool s_ABMode;
 
         /// <summary>
         /// Asset bundle mode for the panels registered next. No bundles ship, so views load from
@@ -17,7 +16,6 @@ namespace Ixberex
         /// </summary>
         public static void SetABMode(bool mode)
         {
-            s_ABMode = mode;
         }
 
         /// <summary>

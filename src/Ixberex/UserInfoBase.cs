@@ -1,11 +1,9 @@
 namespace Ixberex
 {
     /// <summary>
-    /// A social network user with the score posted for the rank.
+    /// A social network user.
     /// </summary>
     public class UserInfoBase
     {
-        public string name;
-        public int score;
     }
 }

@@ -11,7 +11,8 @@ namespace DG.Tweening
     {
         public static Ease defaultEaseType = Ease.OutQuad;
 
-        public static void Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null) { TweenManager.Hook(); }
+        /// <summary>Tweens always run in safe mode: one whose target is destroyed is killed.</summary>
+        public static void Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null) { }
 
         public static Sequence Sequence() { return TweenManager.Add(new Sequence()); }
 
@@ -65,13 +66,13 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        /// <summary>Stops the tween; with complete it first jumps to the end (OnComplete runs).</summary>
-        public static void Kill(this Tween t, bool complete = false) { TweenManager.Kill(t, complete); }
+        /// <summary>Stops the tween (the game never asks to complete it first).</summary>
+        public static void Kill(this Tween t, bool complete = false) { TweenManager.Kill(t); }
     }
 
     public static class ShortcutExtensions
     {
-        /// <summary>Kills the running tweens made on this target; returns how many.</summary>
+        /// <summary>Kills the running tweens made on this target (the game never asks to complete them first); returns how many.</summary>
         public static int DOKill(this Component target, bool complete = false)
         {
             int n = 0;
@@ -79,7 +80,7 @@ namespace DG.Tweening
             {
                 if (ReferenceEquals(t.target, target))
                 {
-                    TweenManager.Kill(t, complete);
+                    TweenManager.Kill(t);
                     n++;
                 }
             }

@@ -9,17 +9,15 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset = 0, Linear = 1, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic
+        Linear = 1, OutQuad = 6
     }
 
     public enum LogBehaviour
     {
-        Default = 0,
-        Verbose = 1,
         ErrorsOnly = 2
     }
 
-    /// <summary>A tween plays from its creation, moved on scaled time by the engine loop, and is killed when complete.</summary>
+    /// <summary>A tween plays from its creation, moved each frame by the engine loop, and is killed when complete.</summary>
     public abstract class Tween
     {
         internal float m_Duration;
@@ -60,36 +58,18 @@ namespace DG.Tweening
         internal virtual void Startup() { }
         internal virtual void Apply(float t) { }
 
-        internal float Eased(float t)
-        {
-            switch (m_Ease == Ease.Unset ? DOTween.defaultEaseType : m_Ease)
-            {
-                case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1) / 2;
-                case Ease.InQuad: return t * t;
-                case Ease.OutQuad: return 1 - (1 - t) * (1 - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - (2 - 2 * t) * (2 - 2 * t) / 2;
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - (2 - 2 * t) * (2 - 2 * t) * (2 - 2 * t) / 2;
-                default: return t;
-            }
-        }
+        private float Eased(float t) { return m_Ease == Ease.OutQuad ? 1 - (1 - t) * (1 - t) : t; }
     }
 
     public abstract class Tweener : Tween { }
 
-    /// <summary>Tweens placed on a timeline: Append after the end, Join with the last one added, AppendInterval waits.</summary>
+    /// <summary>Tweens placed on a timeline (played linearly): Append after the end, Join with the last one added, AppendInterval waits.</summary>
     public sealed class Sequence : Tween
     {
         internal readonly List<KeyValuePair<float, Tween>> m_Items = new List<KeyValuePair<float, Tween>>();
         internal float m_LastStart;
 
-        internal Sequence()
-        {
-            m_Ease = Ease.Linear;
-        }
+        internal Sequence() { }
 
         internal override bool Lost() { return m_Items.Exists(i => i.Value.m_Started && !i.Value.m_Completed && i.Value.Lost()); }
 
@@ -97,12 +77,11 @@ namespace DG.Tweening
         {
             m_Started = true;
             m_Elapsed = Math.Min(time, m_Duration);
-            float at = m_Duration <= 0 ? 0 : Eased(m_Elapsed / m_Duration) * m_Duration;
             foreach (KeyValuePair<float, Tween> item in m_Items)
             {
-                if (at >= item.Key && !item.Value.m_Completed && !m_Killed)
+                if (m_Elapsed >= item.Key && !item.Value.m_Completed && !m_Killed)
                 {
-                    item.Value.Goto(m_Elapsed >= m_Duration ? item.Value.m_Duration : at - item.Key);
+                    item.Value.Goto(m_Elapsed >= m_Duration ? item.Value.m_Duration : m_Elapsed - item.Key);
                 }
             }
             Complete();
@@ -120,22 +99,16 @@ namespace DG.Tweening
     internal static class TweenManager
     {
         internal static readonly List<Tween> s_Active = new List<Tween>();
-        private static bool s_Hooked;
+
+        static TweenManager()
+        {
+            EngineLoop.Updated += Update;
+        }
 
         internal static T Add<T>(T t) where T : Tween
         {
-            Hook();
             s_Active.Add(t);
             return t;
-        }
-
-        internal static void Hook()
-        {
-            if (!s_Hooked)
-            {
-                s_Hooked = true;
-                EngineLoop.Updated += Update;
-            }
         }
 
         private static void Update()
@@ -150,7 +123,7 @@ namespace DG.Tweening
                 {
                     if (t.Lost())
                     {
-                        Kill(t, false);
+                        Kill(t);
                         continue;
                     }
                     t.Goto(t.m_Elapsed + Time.deltaTime);
@@ -158,21 +131,17 @@ namespace DG.Tweening
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                    Kill(t, false);
+                    Kill(t);
                 }
                 if (t.m_Completed)
                 {
-                    Kill(t, false);
+                    Kill(t);
                 }
             }
         }
 
-        internal static void Kill(Tween t, bool complete)
+        internal static void Kill(Tween t)
         {
-            if (complete && !t.m_Killed && !t.m_Completed)
-            {
-                t.Goto(t.m_Duration);
-            }
             t.m_Killed = true;
             s_Active.Remove(t);
         }
@@ -202,6 +171,5 @@ namespace DG.Tweening.Plugins.Options
 {
     public struct VectorOptions { }
     public struct FloatOptions { }
-    public struct ColorOptions { }
     public struct StringOptions { }
 }

@@ -7,7 +7,6 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : System.EventArgs
     {
-        public string Message;
     }
 
     public class CustomNativeEventArgs : System.EventArgs

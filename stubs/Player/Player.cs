@@ -96,7 +96,7 @@ public class Player
                 default: m_Out.WriteLine("commands: look, click PANEL FIELD, toggle PANEL FIELD on|off, type PANEL FIELD TEXT, key KEYCODE, back, quit"); break;
             }
         }
-        catch (Exception e) when (e is InvalidOperationException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException)
+        catch (Exception e) when (e is InvalidOperationException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException || e is FormatException)
         {
             m_Out.WriteLine("? " + e.Message);
         }

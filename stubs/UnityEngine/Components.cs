@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine: Camera, Canvas, CanvasGroup, ParticleSystem, AudioSource and SceneManager of a headless player.
-using System;
-
+// Stand-in for the Unity engine: Camera, CanvasGroup, ParticleSystem, AudioSource and SceneManager of a headless player.
 namespace UnityEngine
 {
     /// <summary>One camera looking straight at the screen: screen and world points are the same.</summary>
@@ -14,21 +12,14 @@ namespace UnityEngine
             {
                 if (!Alive(s_Main))
                 {
-                    GameObject go = new GameObject("Main Camera") { tag = "MainCamera" };
-                    s_Main = go.AddComponent<Camera>();
+                    s_Main = new GameObject("Main Camera").AddComponent<Camera>();
                 }
                 return s_Main;
             }
         }
 
         public static Camera current { get { return main; } }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-    }
-
-    public sealed class Canvas : Behaviour
-    {
-        public int sortingOrder;
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -38,11 +29,10 @@ namespace UnityEngine
         public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
     }
 
+    /// <summary>Nothing is drawn: playing and clearing particles show nothing.</summary>
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
         public void Clear() { }
     }
 
@@ -52,8 +42,6 @@ namespace UnityEngine
         private bool m_Playing;
         public AudioClip clip;
         public bool loop;
-        public bool mute;
-        public float volume = 1f;
 
         public bool isPlaying { get { return m_Playing && loop && Alive(clip) && isActiveAndEnabled; } }
         public void Play() { m_Playing = true; }
@@ -64,10 +52,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    /// <summary>The player has one scene, built by the Player; loading another only says so.</summary>
+    /// <summary>Only a `using` line names this namespace; the player has one scene, built by the Player.</summary>
     public class SceneManager
     {
-        public static void LoadScene(string sceneName) { Console.WriteLine("[LoadScene] " + sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Console.WriteLine("[LoadScene] " + sceneBuildIndex); }
     }
 }

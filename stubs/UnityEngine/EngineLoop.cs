@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Time and the frame loop (EngineLoop is the stand-in's own driver, not a Unity API).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -8,28 +7,22 @@ namespace UnityEngine
 {
     public class Time
     {
-        public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        /// <summary>Ticked time, like unscaledTime, so runs repeat exactly.</summary>
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; internal set; }
+        /// <summary>Ticked time, so runs repeat exactly.</summary>
+        public static float realtimeSinceStartup { get; internal set; }
     }
 
     /// <summary>
     /// The stand-in's frame loop, driven by the Player or a test (not a Unity API).
-    /// Tick: input, time, Start, Update, Invoke, coroutines, tweens (Updated), LateUpdate, end-of-frame coroutines, Destroy.
+    /// Tick: input, time, Start, Update, tweens (Updated), LateUpdate, Destroy.
     /// </summary>
     public static class EngineLoop
     {
-        internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        internal static readonly List<Invocation> s_Invokes = new List<Invocation>();
-        internal static readonly List<KeyValuePair<Object, float>> s_Doomed = new List<KeyValuePair<Object, float>>();
+        internal static readonly List<GameObject> s_Doomed = new List<GameObject>();
         private static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Raised each frame after Update and Invoke (the DOTween stand-in moves its tweens here).</summary>
+        /// <summary>Raised each frame after Update (the DOTween stand-in moves its tweens here).</summary>
         public static event Action Updated;
 
         /// <summary>True once Application.Quit was called (the Player then calls Quit).</summary>
@@ -39,11 +32,8 @@ namespace UnityEngine
         public static void Tick(float seconds)
         {
             Input.BeginFrame();
-            Time.frameCount++;
-            Time.unscaledDeltaTime = seconds;
-            Time.unscaledTime += seconds;
-            Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.deltaTime = Time.unscaledDeltaTime = seconds;
+            Time.realtimeSinceStartup += seconds;
 
             List<Behaviour> all = Behaviours();
             foreach (Behaviour b in all)
@@ -51,27 +41,10 @@ namespace UnityEngine
                 if (Object.Alive(b) && b.m_OnEnabled && !b.m_Started)
                 {
                     b.m_Started = true;
-                    if (Send(b, "Start") is IEnumerator routine)
-                    {
-                        ((MonoBehaviour)b).StartCoroutine(routine);
-                    }
+                    Send(b, "Start");
                 }
             }
             Each(all, "Update");
-            s_Invokes.RemoveAll(i => !Object.Alive(i.m_Owner));
-            foreach (Invocation i in s_Invokes.ToArray())
-            {
-                if (Time.time >= i.m_Due && s_Invokes.Contains(i))
-                {
-                    i.m_Due += i.m_Rate;
-                    if (i.m_Rate <= 0)
-                    {
-                        s_Invokes.Remove(i);
-                    }
-                    Send(i.m_Owner, i.m_Method);
-                }
-            }
-            StepCoroutines(false);
             try
             {
                 Updated?.Invoke();
@@ -81,14 +54,13 @@ namespace UnityEngine
                 Debug.LogException(e);
             }
             Each(all, "LateUpdate");
-            StepCoroutines(true);
-            for (int i = 0; i < s_Doomed.Count; i++)
+            while (s_Doomed.Count > 0)
             {
-                if (s_Doomed[i].Value <= Time.time)
+                GameObject go = s_Doomed[0];
+                s_Doomed.RemoveAt(0);
+                if (Object.Alive(go))
                 {
-                    Object o = s_Doomed[i].Key;
-                    s_Doomed.RemoveAt(i--);
-                    Object.DestroyImmediate(o);
+                    go.Kill();
                 }
             }
             if (quitRequested && !hasQuit)
@@ -97,28 +69,18 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The player went to the background (true) or came back (false).</summary>
-        public static void Pause(bool paused) { SendAll("OnApplicationPause", paused); }
-
-        public static void Focus(bool focused) { SendAll("OnApplicationFocus", focused); }
-
         /// <summary>OnApplicationQuit to every behaviour, then PlayerPrefs are written.</summary>
         public static void Quit()
         {
             hasQuit = true;
-            SendAll("OnApplicationQuit", null);
-            PlayerPrefs.Save();
-        }
-
-        private static void SendAll(string method, object arg)
-        {
             foreach (Behaviour b in Behaviours())
             {
                 if (Object.Alive(b) && b.m_Awoken && b.gameObject.activeInHierarchy)
                 {
-                    Send(b, method, arg);
+                    Send(b, "OnApplicationQuit");
                 }
             }
+            PlayerPrefs.Save();
         }
 
         private static List<Behaviour> Behaviours()
@@ -148,38 +110,25 @@ namespace UnityEngine
             }
         }
 
-        private static void StepCoroutines(bool endOfFrame)
-        {
-            foreach (Coroutine c in s_Coroutines.ToArray())
-            {
-                if (c.Ready(endOfFrame))
-                {
-                    c.Step();
-                }
-            }
-        }
-
-        /// <summary>Calls the most derived instance method of that name (any visibility) taking no argument, or one bool; exceptions are logged as Unity does.</summary>
-        internal static object Send(Object target, string method, object arg = null)
+        /// <summary>Calls the most derived instance method of that name (any visibility) taking no argument; exceptions are logged as Unity does.</summary>
+        internal static void Send(Object target, string method)
         {
             Type type = target.GetType();
             if (!s_Methods.TryGetValue((type, method), out MethodInfo m))
             {
-                Type[] args = arg is bool ? new[] { typeof(bool) } : Type.EmptyTypes;
                 for (Type t = type; m == null && t != null; t = t.BaseType)
                 {
-                    m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args, null);
+                    m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 }
                 s_Methods[(type, method)] = m;
             }
             try
             {
-                return m?.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
+                m?.Invoke(target, null);
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                return null;
             }
         }
     }

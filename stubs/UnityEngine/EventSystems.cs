@@ -4,18 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour
-    {
-        protected virtual void Awake() { }
-        protected virtual void OnEnable() { }
-        protected virtual void Start() { }
-        protected virtual void OnDisable() { }
-        protected virtual void OnDestroy() { }
-        public virtual bool IsActive() { return isActiveAndEnabled; }
-    }
-
     /// <summary>current is made on first use, on an object "EventSystem" in the scene.</summary>
-    public class EventSystem : UIBehaviour
+    public class EventSystem : MonoBehaviour
     {
         private static EventSystem s_Current;
 
@@ -29,7 +19,6 @@ namespace UnityEngine.EventSystems
                 }
                 return s_Current;
             }
-            set { s_Current = value; }
         }
     }
 

@@ -1,47 +1,22 @@
 // Stand-in for the Unity engine: UnityEvent and UnityAction (listeners added in code only).
-using System.Collections.Generic;
-
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        public abstract void RemoveAllListeners();
+        private UnityAction m_Calls;
+
+        public void AddListener(UnityAction call) { m_Calls += call; }
+        public void Invoke() { m_Calls?.Invoke(); }
     }
 
-    public class UnityEvent : UnityEventBase
+    public abstract class UnityEvent<T0>
     {
-        private readonly List<UnityAction> m_Calls = new List<UnityAction>();
+        private UnityAction<T0> m_Calls;
 
-        public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
-        public override void RemoveAllListeners() { m_Calls.Clear(); }
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in m_Calls.ToArray())
-            {
-                call();
-            }
-        }
-    }
-
-    public abstract class UnityEvent<T0> : UnityEventBase
-    {
-        private readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
-        public override void RemoveAllListeners() { m_Calls.Clear(); }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in m_Calls.ToArray())
-            {
-                call(arg0);
-            }
-        }
+        public void AddListener(UnityAction<T0> call) { m_Calls += call; }
+        public void Invoke(T0 arg0) { m_Calls?.Invoke(arg0); }
     }
 }

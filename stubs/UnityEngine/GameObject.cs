@@ -8,17 +8,13 @@ namespace UnityEngine
     {
         /// <summary>Objects in the scene, in creation order (views loaded as templates are not in it).</summary>
         internal static readonly List<GameObject> s_Live = new List<GameObject>();
-        /// <summary>Set while a view is built: its objects are templates, no lifecycle runs on them.</summary>
-        internal static bool s_Loading;
 
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         internal bool m_Live;
         private string m_Tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
-        public GameObject(string name) : this(name, typeof(Transform), !s_Loading) { }
+        public GameObject(string name) : this(name, typeof(Transform), true) { }
 
         internal GameObject(string name, Type transformType, bool live)
         {
@@ -36,7 +32,6 @@ namespace UnityEngine
         public bool activeSelf { get { return m_ActiveSelf; } }
         public bool activeInHierarchy { get { return m_ActiveSelf && (transform.m_Parent is null || transform.m_Parent.gameObject.activeInHierarchy); } }
         public string tag { get { return m_Tag; } set { m_Tag = value; } }
-        public bool CompareTag(string tag) { return m_Tag == tag; }
 
         public void SetActive(bool value)
         {
@@ -104,12 +99,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
@@ -136,22 +125,12 @@ namespace UnityEngine
             return default(T);
         }
 
-        /// <summary>The first active object in the scene with this name, or at this path ("A/B"; "/A" is a root).</summary>
+        /// <summary>The first active object in the scene with this name ("/name": a root object).</summary>
         public static GameObject Find(string name)
         {
-            string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-            foreach (GameObject go in s_Live)
-            {
-                if (go.name == parts[0] && (!name.StartsWith("/") || go.transform.m_Parent is null) && !go.m_Dying)
-                {
-                    Transform t = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
-                    if (!(t is null) && t.gameObject.activeInHierarchy)
-                    {
-                        return t.gameObject;
-                    }
-                }
-            }
-            return null;
+            bool root = name.StartsWith("/");
+            name = name.TrimStart('/');
+            return s_Live.Find(go => go.name == name && (!root || go.transform.m_Parent is null) && go.activeInHierarchy && !go.m_Dying);
         }
 
         /// <summary>This object and every object below it, depth first in sibling order (the drawing order).</summary>
@@ -200,10 +179,6 @@ namespace UnityEngine
                 b.m_OnEnabled = on;
                 EngineLoop.Send(b, on ? "OnEnable" : "OnDisable");
             }
-            if (!active && b is MonoBehaviour mb)
-            {
-                mb.StopAllCoroutines();
-            }
         }
 
         internal void Kill()
@@ -218,7 +193,7 @@ namespace UnityEngine
             {
                 foreach (Component c in go.m_Components.ToArray())
                 {
-                    c.Kill(false);
+                    c.Kill();
                 }
                 go.m_Destroyed = true;
                 s_Live.Remove(go);
@@ -235,21 +210,14 @@ namespace UnityEngine
         public Transform transform { get { return m_GameObject.transform; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-        public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
-        /// <summary>OnDisable (if enabled) and OnDestroy (if awoken), then the component is gone.</summary>
-        internal void Kill(bool remove = true)
+        /// <summary>OnDisable (if enabled) and OnDestroy (if awoken), then the component is gone (its object is being destroyed).</summary>
+        internal void Kill()
         {
-            if (m_Destroyed)
-            {
-                return;
-            }
             m_Dying = true;
             if (this is Behaviour b)
             {
@@ -260,10 +228,6 @@ namespace UnityEngine
                 }
             }
             m_Destroyed = true;
-            if (remove)
-            {
-                m_GameObject.m_Components.Remove(this);
-            }
         }
     }
 }

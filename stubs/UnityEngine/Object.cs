@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the object root with Unity's "fake null", Destroy, Instantiate and Find.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -23,103 +22,53 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) { return Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true; }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        /// <summary>Removes the object at the end of the frame (or t seconds later).</summary>
-        public static void Destroy(Object obj, float t = 0f)
+        /// <summary>Removes the object at the end of the frame (the game destroys only GameObjects).</summary>
+        public static void Destroy(Object obj)
         {
             if (Alive(obj))
             {
-                EngineLoop.s_Doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!Alive(obj))
-            {
-                return;
-            }
-            if (obj is GameObject go)
-            {
-                go.Kill();
-            }
-            else if (obj is Component c && !(c is Transform))
-            {
-                c.Kill();
-            }
-            else
-            {
-                obj.m_Destroyed = true;
+                EngineLoop.s_Doomed.Add((GameObject)obj);
             }
         }
 
         /// <summary>There is one scene and it is never unloaded.</summary>
         public static void DontDestroyOnLoad(Object target) { }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
+        /// <summary>The components of type T on active objects, in creation order.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
             foreach (GameObject go in GameObject.s_Live.ToArray())
             {
-                if (!go.activeInHierarchy || go.m_Dying)
+                if (go.activeInHierarchy && !go.m_Dying)
                 {
-                    continue;
-                }
-                if (go is T g)
-                {
-                    found.Add(g);
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (c is T t)
-                    {
-                        found.Add(t);
-                    }
+                    found.AddRange(go.GetComponents<T>());
                 }
             }
             return found.ToArray();
         }
 
-        // Instantiate: a deep copy of the tree; references into the tree point at the copies.
-        private static Object Clone(Object original, Transform parent, bool worldStays)
+        // Instantiate: a deep copy of the tree (local position kept under the parent); references into the tree point at the copies.
+        private static Object Clone(Object original, Transform parent)
         {
             if (!Alive(original))
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
-            GameObject root = original as GameObject ?? (original as Component)?.gameObject;
-            if (root is null)
-            {
-                Object o = (Object)original.MemberwiseClone();
-                o.name = original.name + "(Clone)";
-                return o;
-            }
+            GameObject root = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            bool live = parent is null || parent.gameObject.m_Live;
-            GameObject copy = CopyNode(root, map, live);
+            GameObject copy = CopyNode(root, map, parent.gameObject.m_Live);
             copy.name = root.name + "(Clone)";
             foreach (KeyValuePair<object, object> pair in map)
             {
                 if (pair.Key is Component)
                 {
-                    CopyFields(pair.Key, pair.Value, map, 0);
+                    CopyFields(pair.Key, pair.Value, map);
                 }
             }
-            if (!(parent is null))
-            {
-                copy.transform.Attach(parent, worldStays);
-            }
+            copy.transform.Attach(parent, false);
             GameObject.Refresh(copy);
             return (Object)map[original];
         }
@@ -144,16 +93,16 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Copies the fields Unity serializes: public or [SerializeField], of a serializable type.</summary>
-        internal static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
+        /// <summary>Copies the fields Unity serializes (public or [SerializeField]) that the views use: values, engine objects and arrays of them.</summary>
+        private static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
-            for (Type t = src.GetType(); t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            for (Type t = src.GetType(); t != typeof(Object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (IsSerialized(f) && Serializable(f.FieldType))
                     {
-                        f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+                        f.SetValue(dst, CopyValue(f.GetValue(src), map));
                     }
                 }
             }
@@ -166,73 +115,26 @@ namespace UnityEngine
 
         private static bool Serializable(Type t)
         {
-            if (t.IsArray)
-            {
-                return Serializable(t.GetElementType());
-            }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                return Serializable(t.GetGenericArguments()[0]);
-            }
-            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
-                || (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false));
+            return t.IsArray ? Serializable(t.GetElementType()) : t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
         }
 
-        private static object CopyValue(object v, Dictionary<object, object> map, int depth)
+        private static object CopyValue(object v, Dictionary<object, object> map)
         {
-            if (v is null || v is string || v.GetType().IsValueType)
-            {
-                return v;
-            }
-            if (v is Object)
-            {
-                return map.TryGetValue(v, out object mapped) ? mapped : v;
-            }
             if (v is Array a)
             {
                 Array na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                 for (int i = 0; i < a.Length; i++)
                 {
-                    na.SetValue(CopyValue(a.GetValue(i), map, depth), i);
+                    na.SetValue(CopyValue(a.GetValue(i), map), i);
                 }
                 return na;
             }
-            if (v is IList list)
-            {
-                IList nl = (IList)Activator.CreateInstance(v.GetType());
-                foreach (object e in list)
-                {
-                    nl.Add(CopyValue(e, map, depth));
-                }
-                return nl;
-            }
-            if (depth >= 10)
-            {
-                return null;
-            }
-            object n = Activator.CreateInstance(v.GetType(), true);
-            CopyFields(v, n, map, depth + 1);
-            return n;
+            return v is Object && map.TryGetValue(v, out object mapped) ? mapped : v;
         }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8f) { } }
 
     /// <summary>AddComponent adds the required components first.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -241,16 +143,10 @@ namespace UnityEngine
         public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute { }
 }
 
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+    /// <summary>Only a `using` line names this namespace.</summary>
+    public class FormerlySerializedAsAttribute : Attribute { }
 }

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine: Transform hierarchy and RectTransform (no rotation maths: angles add up, points are scaled and moved).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal List<Transform> m_Children = new List<Transform>();
@@ -12,12 +11,9 @@ namespace UnityEngine
         [SerializeField] private Vector3 m_LocalScale = Vector3.one;
         [SerializeField] private Vector3 m_LocalEulerAngles;
 
-        protected Transform() { }
-
-        public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
+        public Transform parent { get { return m_Parent; } }
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
-        public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
@@ -44,8 +40,6 @@ namespace UnityEngine
             Vector3 d = p - position;
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
         }
-
-        public void SetParent(Transform parent) { SetParent(parent, true); }
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
@@ -108,10 +102,6 @@ namespace UnityEngine
             return t;
         }
 
-        public int GetSiblingIndex() { return m_Parent is null ? 0 : m_Parent.m_Children.IndexOf(this); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
         public void SetSiblingIndex(int index)
         {
             if (m_Parent is null)
@@ -124,26 +114,21 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The rectangle of a UI element: sizeDelta around the pivot, at its position.</summary>
+    /// <summary>The rectangle of a UI element: sizeDelta around its position (the pivot is at the centre).</summary>
     public sealed class RectTransform : Transform
     {
         [SerializeField] private Vector2 m_SizeDelta = new Vector2(100, 100);
-        [SerializeField] private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-        public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Rect rect { get { return new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y); } }
 
         /// <summary>The rectangle in world space (scaled by lossyScale).</summary>
         internal Rect WorldRect()
         {
             Vector3 p = position;
             Vector3 s = lossyScale;
-            Rect r = rect;
-            return new Rect(p.x + r.x * s.x, p.y + r.y * s.y, r.width * s.x, r.height * s.y);
+            float w = m_SizeDelta.x * s.x;
+            float h = m_SizeDelta.y * s.y;
+            return new Rect(p.x - w / 2, p.y - h / 2, w, h);
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: builds a view (prefab) from its JSON file; the stand-in's replacement for Unity's serialized prefabs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -11,33 +10,22 @@ namespace UnityEngine
     /// <summary>
     /// A view is a JSON node: {"name":"X", "active":true, "position":[x,y], "size":[w,h],
     /// "components":{"Full.Type.Name":{"field or property":value, ...}, ...}, "children":[node, ...]}.
-    /// Every node gets a RectTransform, of size zero (so the raycaster cannot hit it) unless "size" is given. Values: numbers, bools, strings, enums (name or number), [x,y(,z)] vectors,
-    /// [r,g,b(,a)] colours, arrays and lists, objects for [Serializable] classes; for a GameObject, Transform or
-    /// component field the path of a node below the root ("" or "." is the root); for any other asset a
-    /// Resources path. Serialized fields of engine object types left null get a blank child (size zero) named after the field;
-    /// arrays and lists left null become empty. The result is a template: no lifecycle runs on it.
-    /// A ScriptableObject is {"type":"Full.Type.Name", "field":value, ...}.
+    /// Every node gets a RectTransform, of size zero (so the raycaster cannot hit it) unless "size" is given. Values: numbers,
+    /// strings, enum names, [x,y(,z)] vectors, arrays; for a GameObject, Transform or component field the path of a node
+    /// below the root ("." is the root). Serialized fields of engine object types left null get a blank child (size zero)
+    /// named after the field; arrays left null become empty. The result is a template: no lifecycle runs on it.
     /// </summary>
     internal static class ViewLoader
     {
-        private static readonly JsonDocumentOptions s_Options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
         private static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         private const BindingFlags k_Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Build(string file)
+        internal static GameObject Build(string file)
         {
-            bool loading = GameObject.s_Loading;
-            GameObject.s_Loading = true;
             try
             {
-                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), s_Options))
+                using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
                 {
-                    if (doc.RootElement.TryGetProperty("type", out JsonElement type))
-                    {
-                        Object asset = (Object)Activator.CreateInstance(FindType(type.GetString()), true);
-                        SetMembers(asset, doc.RootElement, null);
-                        return asset;
-                    }
                     List<KeyValuePair<object, JsonElement>> values = new List<KeyValuePair<object, JsonElement>>();
                     GameObject root = Node(doc.RootElement, null, values);
                     List<GameObject> nodes = root.Subtree();
@@ -58,10 +46,6 @@ namespace UnityEngine
             catch (Exception e)
             {
                 throw new InvalidDataException("View " + file + ": " + e.Message, e);
-            }
-            finally
-            {
-                GameObject.s_Loading = loading;
             }
         }
 
@@ -110,10 +94,6 @@ namespace UnityEngine
         {
             foreach (JsonProperty p in values.EnumerateObject())
             {
-                if (target is ScriptableObject && p.Name == "type")
-                {
-                    continue;
-                }
                 Type t = target.GetType();
                 for (; t != null; t = t.BaseType)
                 {
@@ -139,69 +119,44 @@ namespace UnityEngine
 
         private static object Convert(JsonElement v, Type t, GameObject root)
         {
-            if (v.ValueKind == JsonValueKind.Null)
-            {
-                return t.IsValueType ? Activator.CreateInstance(t) : null;
-            }
             if (t == typeof(string))
             {
-                return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
+                return v.GetString();
             }
             if (t.IsEnum)
             {
-                return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64());
+                return Enum.Parse(t, v.GetString());
             }
-            if (t.IsPrimitive || t == typeof(decimal))
+            if (t.IsPrimitive)
             {
-                return v.ValueKind == JsonValueKind.True || v.ValueKind == JsonValueKind.False ? v.GetBoolean() : System.Convert.ChangeType(v.GetDecimal(), t);
+                return System.Convert.ChangeType(v.GetDecimal(), t);
             }
-            if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color))
+            if (t == typeof(Vector2) || t == typeof(Vector3))
             {
-                float[] f = new float[] { 0, 0, 0, 1 };
+                float[] f = new float[3];
                 int i = 0;
                 foreach (JsonElement x in v.EnumerateArray())
                 {
                     f[i++] = x.GetSingle();
                 }
-                return t == typeof(Vector2) ? new Vector2(f[0], f[1]) : t == typeof(Vector3) ? (object)new Vector3(f[0], f[1], f[2]) : new Color(f[0], f[1], f[2], f[3]);
+                return t == typeof(Vector2) ? new Vector2(f[0], f[1]) : (object)new Vector3(f[0], f[1], f[2]);
             }
-            if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+            if (t.IsArray)
             {
-                Type elem = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-                IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elem));
-                foreach (JsonElement x in v.EnumerateArray())
+                Array a = Array.CreateInstance(t.GetElementType(), v.GetArrayLength());
+                for (int i = 0; i < a.Length; i++)
                 {
-                    list.Add(Convert(x, elem, root));
+                    a.SetValue(Convert(v[i], t.GetElementType(), root), i);
                 }
-                if (!t.IsArray)
-                {
-                    return list;
-                }
-                Array a = Array.CreateInstance(elem, list.Count);
-                list.CopyTo(a, 0);
                 return a;
             }
-            if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
-            {
-                string path = v.GetString();
-                Transform node = path == "" || path == "." ? root.transform : root.transform.Find(path);
-                object found = node is null ? null : t == typeof(GameObject) ? node.gameObject : (object)node.GetComponent(t);
-                return found ?? throw new InvalidDataException("no " + t.Name + " at '" + path + "'");
-            }
-            if (typeof(Object).IsAssignableFrom(t))
-            {
-                return Resources.Load(v.GetString(), t);
-            }
-            if (v.ValueKind == JsonValueKind.Object && !t.IsGenericType)
-            {
-                object o = Activator.CreateInstance(t, true);
-                SetMembers(o, v, root);
-                return o;
-            }
-            return JsonSerializer.Deserialize(v.GetRawText(), t);
+            string path = v.GetString();
+            Transform node = path == "." ? root.transform : root.transform.Find(path);
+            object found = node is null ? null : t == typeof(GameObject) ? node.gameObject : (object)node.GetComponent(t);
+            return found ?? throw new InvalidDataException("no " + t.Name + " at '" + path + "'");
         }
 
-        /// <summary>Gives the component's serialized fields that are left null a blank child or an empty collection.</summary>
+        /// <summary>Gives the component's serialized fields that are left null a blank child or an empty array.</summary>
         private static void Fill(Component c)
         {
             for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
@@ -217,11 +172,7 @@ namespace UnityEngine
                     {
                         f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     }
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-                    {
-                        f.SetValue(c, Activator.CreateInstance(ft));
-                    }
-                    else if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && ft.Assembly == typeof(Object).Assembly && !ft.IsAbstract && ft != typeof(Component) && ft != typeof(Behaviour) && ft != typeof(MonoBehaviour)))
+                    else if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && ft.Assembly == typeof(Object).Assembly))
                     {
                         GameObject child = new GameObject(f.Name, typeof(RectTransform), false);
                         child.transform.Attach(c.transform, false);

@@ -84,10 +84,7 @@ namespace SydaTia.Game
 
             public void Finish()
             {
-                if (m_OnSelect != null)
-                {
-                    m_OnSelect();
-                }
+                m_OnSelect();
             }
         }
 
@@ -134,12 +131,7 @@ namespace SydaTia.Game
 
         protected override void OnClose()
         {
-            Adapter adapter = m_Adapter;
-            m_Adapter = null;
-            if (adapter != null)
-            {
-                adapter.Finish();
-            }
+            m_Adapter.Finish();
         }
 
         private void OnCellRenderer(Transform root, int index)

@@ -1,6 +1,4 @@
 using Ixberex;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace SydaTia.Game
 {
@@ -10,14 +8,6 @@ namespace SydaTia.Game
     /// </summary>
     public class HandBookPanel : BasePanel
     {
-        [SerializeField]
-        private Button m_CloseButton;
-
-        protected override void OnUIInit()
-        {
-            m_CloseButton.onClick.AddListener(CloseSelfPanel);
-        }
-
         protected override void OnPanelOpen(params object[] args)
         {
             OpenDependPanel(UIID.IconTagPanel);

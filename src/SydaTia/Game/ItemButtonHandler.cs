@@ -50,7 +50,7 @@ namespace SydaTia.Game
 
         private void OnClickButton()
         {
-            if (m_Bag == null || m_Bag.GetIsLock())
+            if (m_Bag.GetIsLock())
             {
                 return;
             }

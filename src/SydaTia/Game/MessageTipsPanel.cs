@@ -43,16 +43,11 @@ namespace SydaTia.Game
             m_Callback = args[2] as Action<bool>;
         }
 
-        /// <summary>
-        /// Cleared before it runs, because the callback may open the next message in this panel.
-        /// </summary>
         protected override void OnClose()
         {
-            Action<bool> callback = m_Callback;
-            m_Callback = null;
-            if (callback != null)
+            if (m_Callback != null)
             {
-                callback(true);
+                m_Callback(true);
             }
         }
     }

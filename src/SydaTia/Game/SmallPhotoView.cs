@@ -36,10 +36,7 @@ namespace SydaTia.Game
 
         private void OnClickPhoto()
         {
-            if (m_Letter != null)
-            {
-                TMonoSingleton<UIMgr>.S.OpenPanel(UIID.PhotoShowPanel, m_Letter);
-            }
+            TMonoSingleton<UIMgr>.S.OpenPanel(UIID.PhotoShowPanel, m_Letter);
         }
     }
 }

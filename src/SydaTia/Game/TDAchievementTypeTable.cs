@@ -37,7 +37,6 @@ namespace SydaTia.Game
                     m_DataCache.Add(data.id, data);
                     m_DataList.Add(data);
                 }
-                data.Reset();
             }
             TDAchievementTable.LinkToTypes();
             Log.i("Parse Success TDAchievementType");

@@ -10,7 +10,7 @@ namespace SydaTia.Game
     /// </summary>
     public class WeekSignState
     {
-        public const int WEEK_DAYS = 7;
+        private const int WEEK_DAYS = 7;
         private const string SIGN_INDEX_KEY = "sign_index_key";
         private const string SIGN_DATE_KEY = "sign_date_key";
 
