@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -71,5 +72,20 @@ public class Issue3Tests
 
         game.Do("click YardPanel m_ShopButton");
         Assert.Contains("[close] ShopPanel", game.Do("back"));
+    }
+
+    [Fact]
+    public void GoingToTheBackgroundWritesThePlayerPrefs()
+    {
+        using var game = new GameSession();
+        game.Run(4);
+        Hatch(game, "Ribbit");
+        game.Do("click BornInfoShowPanel m_OKButton");
+        game.Do("click SignPanel m_SignButton");
+        var prefs = Path.Combine(game.saveFolder, "PlayerPrefs.json");
+        Assert.False(File.Exists(prefs) && File.ReadAllText(prefs).Contains("sign_index_key"));
+
+        game.TypeOf("UnityEngine.EngineLoop").GetMethod("Pause").Invoke(null, new object[] { true });
+        Assert.Contains("sign_index_key", File.ReadAllText(prefs));
     }
 }

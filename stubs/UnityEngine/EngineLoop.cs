@@ -15,7 +15,7 @@ namespace UnityEngine
 
     /// <summary>
     /// The stand-in's frame loop, driven by the Player or a test (not a Unity API).
-    /// Tick: input, time, Start, Update, tweens (Updated), LateUpdate, Destroy.
+    /// Tick: input, time, Start, Update, tweens (Updated), LateUpdate, Destroy; Pause and Quit.
     /// </summary>
     public static class EngineLoop
     {
@@ -69,18 +69,33 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The app going to the background (true) or coming back: as a phone does, every behaviour
+        /// hears OnApplicationFocus(!paused), then OnApplicationPause(paused).
+        /// </summary>
+        public static void Pause(bool paused)
+        {
+            Broadcast("OnApplicationFocus", !paused);
+            Broadcast("OnApplicationPause", paused);
+        }
+
         /// <summary>OnApplicationQuit to every behaviour, then PlayerPrefs are written.</summary>
         public static void Quit()
         {
             hasQuit = true;
+            Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
+        private static void Broadcast(string method, params object[] args)
+        {
             foreach (Behaviour b in Behaviours())
             {
                 if (Object.Alive(b) && b.m_Awoken && b.gameObject.activeInHierarchy)
                 {
-                    Send(b, "OnApplicationQuit");
+                    Send(b, method, args);
                 }
             }
-            PlayerPrefs.Save();
         }
 
         private static List<Behaviour> Behaviours()
@@ -110,21 +125,22 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Calls the most derived instance method of that name (any visibility) taking no argument; exceptions are logged as Unity does.</summary>
-        internal static void Send(Object target, string method)
+        /// <summary>Calls the most derived instance method of that name (any visibility) taking the given arguments; exceptions are logged as Unity does.</summary>
+        internal static void Send(Object target, string method, params object[] args)
         {
             Type type = target.GetType();
             if (!s_Methods.TryGetValue((type, method), out MethodInfo m))
             {
+                Type[] types = Array.ConvertAll(args, a => a.GetType());
                 for (Type t = type; m == null && t != null; t = t.BaseType)
                 {
-                    m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
                 }
                 s_Methods[(type, method)] = m;
             }
             try
             {
-                m?.Invoke(target, null);
+                m?.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
