@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -84,10 +83,7 @@ public class Player
                 case "look": Look(); break;
                 case "click": Click(Find(words[1], words[2])); break;
                 case "toggle": Find(words[1], words[2]).GetComponent<Toggle>().isOn = words[3] == "on"; break;
-                case "type":
-                    var text = line.Trim().Split(' ', 4).Length > 3 ? line.Trim().Split(' ', 4)[3] : "";
-                    Find(words[1], words[2]).GetComponent<InputField>().text = text == "\"\"" ? "" : text.Trim('"');
-                    break;
+                case "type": Find(words[1], words[2]).GetComponent<InputField>().text = words.Length > 3 ? words[3].Trim('"') : ""; break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
                 case "back": Input.PressKey(KeyCode.Escape); break;
                 case "quit":
@@ -108,7 +104,6 @@ public class Player
         foreach (var panel in m_Shown.Keys)
         {
             m_Out.WriteLine(panel.GetType().Name);
-            var sb = new StringBuilder();
             foreach (var c in panel.GetComponentsInChildren<Component>())
             {
                 var path = PathOf(panel.transform, c.transform);
