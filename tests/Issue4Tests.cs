@@ -173,9 +173,14 @@ public class Issue4Tests
         game.Do("click PurchasePanel m_SellView/Content/Cell(Clone)");
         Assert.Equal(500, Gold(game));
 
+        // The video's reward is the REWARD_GOLD_COUNT const (row 9), given once per cooldown.
+        var reward = int.Parse(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "const.txt"))
+            .Select(l => l.Split('\t')).Single(r => r[0] == "9")[1]);
         game.Do("click PurchasePanel m_RewardVideoButton");
         Assert.Matches("m_FreeStateLabel: \\d+m\\d+s", game.Do("look"));
+        Assert.Equal(500 + reward, Gold(game));
         Assert.Contains("[open] FloatMessagePanel Ad not ready", game.Do("click PurchasePanel m_RewardVideoButton"));
+        Assert.Equal(500 + reward, Gold(game));
     }
 
     [Fact]

@@ -70,7 +70,7 @@ public class Issue5Tests
     /// <summary>
     /// Packs a rice ball, a clover and a desert map (scenery 6) through the prepare and bag panels.
     /// </summary>
-    private static void Pack(GameSession game)
+    internal static void Pack(GameSession game)
     {
         Give(game, 101, 2);
         Give(game, 301, 2);
@@ -87,7 +87,7 @@ public class Issue5Tests
     /// <summary>
     /// F2 forces the frog's next event; the game then reloads the yard, which shows new tips.
     /// </summary>
-    private static string F2(GameSession game)
+    internal static string F2(GameSession game)
     {
         game.Do("key F2");
         game.Run(2);
@@ -97,7 +97,7 @@ public class Issue5Tests
     /// <summary>
     /// Presses F2 until the forced event is a trip; returns what was shown meanwhile.
     /// </summary>
-    private static string Leave(GameSession game)
+    internal static string Leave(GameSession game)
     {
         var shown = "";
         for (int i = 0; i < 40 && GameSession.Get(LastEvent(game), "GetFrogState").ToString() != "Traveling"; i++)
@@ -228,18 +228,22 @@ public class Issue5Tests
             F2(first);
             save = first.saveFolder;
         }
-        // The frog is alone until a few seconds after the next start; then a visit may begin.
+        // The frog is alone until a few seconds after the next start; when the app comes back from
+        // the background after that, a visit begins.
         var alone = DateTime.Now.AddSeconds(8);
         SetVisitEnd(save, alone);
         using (var game = new GameSession(save))
         {
             game.Run(2);
             Thread.Sleep(alone - DateTime.Now + TimeSpan.FromSeconds(0.5));
-            var shown = F2(game);
+            game.Do("pause on");
+            Assert.Contains("button FriendAnim/m_Button", game.Do("pause off") + game.Do("look"));
             var visit = ((IList)GameSession.Get(game.Data("SydaTia.Game.FriendsInfo"), "a")).Cast<object>().Last();
             var friend = (int)GameSession.Get(visit, "d");
             Assert.InRange(friend, 2, 4);
-            Assert.Contains("came to visit Ribbit.", shown);
+            // Its tip shows when the yard opens again.
+            game.Do("click YardPanel m_HouseButton");
+            Assert.Contains("came to visit Ribbit.", game.Do("click HousePanel m_YardLinkButton") + game.Do("look"));
             game.Do("click MessageTipsPanel m_OKButton");
 
             Give(game, 401, 2);
@@ -272,16 +276,25 @@ public class Issue5Tests
     public void TouchingTheFrogShowsAChatLine()
     {
         using var game = Born();
+        for (int i = 0; i < 40 && GameSession.Get(LastEvent(game), "GetFrogState").ToString() != "Sleeping"; i++)
+        {
+            F2(game);
+        }
         var state = GameSession.Get(LastEvent(game), "GetFrogState");
+        Assert.Equal("Sleeping", state.ToString());
         game.Do("click YardPanel m_HouseButton");
         var frog = Regex.Match(game.Do("look"), "button (\\S*" + state + ")\n").Groups[1].Value;
         game.Do("click HousePanel " + frog);
         var chat = Regex.Match(game.Do("look"), frog + "/m_FrogChat: (.+)").Groups[1].Value;
 
+        Assert.NotEmpty(chat);
         var ai = ((IList)GameSession.Get(game.Data("SydaTia.Game.FrogAIInfo"), "stateAIInfo"))[(int)state];
         Assert.Equal(1, GameSession.Get(ai, "clickCount"));
+        // The chat rows of the frog's state are those with 100 in its FrogState column.
+        var keys = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "frog_chat.txt")).Skip(1)
+            .Select(l => l.Split('\t')).Where(r => r[1 + (int)state] == "100").Select(r => "FROG_CHAT_" + r[0]).ToList();
         var lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "language_en.txt"))
-            .Where(l => l.StartsWith("FROG_CHAT_")).Select(l => l.Split('\t')[1]);
+            .Select(l => l.Split('\t')).Where(l => keys.Contains(l[0])).Select(l => l[1]);
         Assert.Contains(lines, l => l.StartsWith(chat));
     }
 }

@@ -69,18 +69,27 @@ public class Issue6Tests
     [Fact]
     public void ChoosingAnOwnedTitleShowsItOnTheProfile()
     {
-        using var game = Hatched();
-        Call(game.Data("SydaTia.Game.JournayInfo"), "AddTitle", 1);
-        game.Do("click MainTopMenuPanel m_FrogInfoButton");
-        Assert.Contains("text   m_TitleName: No title", game.Do("look"));
-        var list = game.Do("click FrogInfoPanel m_TitleButton") + game.Do("look");
-        Assert.Contains("m_TitleName: Big Eater", list);
-        Assert.Contains("m_TitleName: ????", list);
+        string save;
+        using (var game = Hatched())
+        {
+            save = game.saveFolder;
+            Call(game.Data("SydaTia.Game.JournayInfo"), "AddTitle", 1);
+            game.Do("click MainTopMenuPanel m_FrogInfoButton");
+            Assert.Contains("text   m_TitleName: No title", game.Do("look"));
+            var list = game.Do("click FrogInfoPanel m_TitleButton") + game.Do("look");
+            Assert.Contains("m_TitleName: Big Eater", list);
+            Assert.Contains("m_TitleName: ????", list);
 
-        game.Do("click TitlePanel m_TitleList/m_Content/TitleCellItem(Clone)/m_Button");
-        Assert.Equal(1, Call(game.Data("SydaTia.Game.JournayInfo"), "GetCurrentTitle"));
-        game.Do("click TitlePanel m_CloseButton");
-        Assert.Contains("text   m_TitleName: Big Eater", game.Do("look"));
+            game.Do("click TitlePanel m_TitleList/m_Content/TitleCellItem(Clone)/m_Button");
+            Assert.Equal(1, Call(game.Data("SydaTia.Game.JournayInfo"), "GetCurrentTitle"));
+            game.Do("click TitlePanel m_CloseButton");
+            Assert.Contains("text   m_TitleName: Big Eater", game.Do("look"));
+        }
+        using (var again = new GameSession(save))
+        {
+            again.Do("click MainTopMenuPanel m_FrogInfoButton");
+            Assert.Contains("text   m_TitleName: Big Eater", again.Do("look"));
+        }
     }
 
     [Fact]
@@ -109,6 +118,20 @@ public class Issue6Tests
         var diary = game.Do("click FrogInfoPanel m_TravelDiaryButton") + game.Do("look");
         Assert.Equal(6, diary.Split('\n').Count(l => l.Contains("m_SceneryCountLabel: 0")));
         Assert.Contains("m_SceneryNameLabel: Green Meadow", diary);
+
+        // A trip to the desert made in this session counts at once.
+        game.Do("click TravelDiaryPanel m_CloseButton");
+        game.Do("click FrogInfoPanel m_CloseButton");
+        Issue5Tests.Pack(game);
+        Issue5Tests.Leave(game);
+        game.Do("click MessageTipsPanel m_OKButton");
+        Issue5Tests.F2(game);
+        game.Do("click MessageTipsPanel m_OKButton");
+        game.Do("click MainTopMenuPanel m_FrogInfoButton");
+        diary = game.Do("click FrogInfoPanel m_TravelDiaryButton") + game.Do("look");
+        var desert = Regex.Match(diary, "(\\S+)/m_SceneryNameLabel: Golden Desert").Groups[1].Value;
+        Assert.Contains(desert + "/m_SceneryCountLabel: 1\n", diary);
+        Assert.Equal(5, diary.Split('\n').Count(l => l.Contains("m_SceneryCountLabel: 0")));
     }
 
     [Fact]
@@ -151,6 +174,7 @@ public class Issue6Tests
         game.Do("click FrogInfoPanel m_ChangeSexButton");
         Assert.Contains("Not enough gold.", game.Do("click ChangeSexPanel m_OKButton"));
         Assert.Equal(1 - gender, Call(frog, "GetGender"));
+        Assert.Contains("[close] ChangeSexPanel", game.Do("click ChangeSexPanel CloseButton"));
     }
 
     [Fact]
@@ -229,6 +253,7 @@ public class Issue6Tests
             Assert.Equal(2 * Convert.ToSingle(GameSession.Get(sceneries[i], "worldPositionY")), (float)GameSession.Get(position, "x"), 3);
             Assert.Equal(2 * Convert.ToSingle(GameSession.Get(sceneries[i], "worldPositionX")), (float)GameSession.Get(position, "y"), 3);
         }
+        Assert.Contains("[close] WorldMapPanel", game.Do("click WorldMapPanel CloseButton"));
     }
 
     [Fact]

@@ -25,7 +25,8 @@ namespace Ixberex
         }
 
         /// <summary>
-        /// Shows the main reward video; a rewarded one sends EventID.OnRewardVideoSuccess.
+        /// Shows the main reward video; a rewarded one grants the REWARD_GOLD_COUNT const in gold and
+        /// sends EventID.OnRewardVideoSuccess.
         /// </summary>
         public void ShowRewardVideo()
         {
@@ -40,6 +41,7 @@ namespace Ixberex
         {
             if (isReward)
             {
+                DataClassHandler<ItemDB>.data.AddGoldCount(int.Parse(TDConstTable.QueryString(ConstType.REWARD_GOLD_COUNT)));
                 TSingleton<EventSystem>.S.Send(EventID.OnRewardVideoSuccess);
             }
         }

@@ -86,10 +86,11 @@ public class Player
                 case "type": Find(words[1], words[2]).GetComponent<InputField>().text = words.Length > 3 ? words[3].Trim('"') : ""; break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
                 case "back": Input.PressKey(KeyCode.Escape); break;
+                case "pause": EngineLoop.Pause(words[1] == "on"); break;
                 case "quit":
                     EngineLoop.Quit();
                     return false;
-                default: m_Out.WriteLine("commands: look, click PANEL FIELD, toggle PANEL FIELD on|off, type PANEL FIELD TEXT, key KEYCODE, back, quit"); break;
+                default: m_Out.WriteLine("commands: look, click PANEL FIELD, toggle PANEL FIELD on|off, type PANEL FIELD TEXT, key KEYCODE, back, pause on|off, quit"); break;
             }
         }
         catch (Exception e) when (e is InvalidOperationException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException || e is FormatException)

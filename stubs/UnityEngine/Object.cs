@@ -93,10 +93,10 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Copies the fields Unity serializes (public or [SerializeField]) that the views use: values, engine objects and arrays of them.</summary>
+        /// <summary>Copies the fields Unity serializes (public or [SerializeField]) that the views use: values, engine objects, the engine's serializable classes and arrays of them.</summary>
         private static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
-            for (Type t = src.GetType(); t != typeof(Object); t = t.BaseType)
+            for (Type t = src.GetType(); t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -115,7 +115,13 @@ namespace UnityEngine
 
         private static bool Serializable(Type t)
         {
-            return t.IsArray ? Serializable(t.GetElementType()) : t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
+            return t.IsArray ? Serializable(t.GetElementType()) : t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || Nested(t);
+        }
+
+        /// <summary>The engine's serializable classes, such as a button's onClick with its persistent calls, are copied field by field.</summary>
+        private static bool Nested(Type t)
+        {
+            return t.Assembly == typeof(Object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         private static object CopyValue(object v, Dictionary<object, object> map)
@@ -128,6 +134,12 @@ namespace UnityEngine
                     na.SetValue(CopyValue(a.GetValue(i), map), i);
                 }
                 return na;
+            }
+            if (v != null && Nested(v.GetType()))
+            {
+                object copy = Activator.CreateInstance(v.GetType(), true);
+                CopyFields(v, copy, map);
+                return copy;
             }
             return v is Object && map.TryGetValue(v, out object mapped) ? mapped : v;
         }

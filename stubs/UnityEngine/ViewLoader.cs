@@ -12,8 +12,10 @@ namespace UnityEngine
     /// "components":{"Full.Type.Name":{"field or property":value, ...}, ...}, "children":[node, ...]}.
     /// Every node gets a RectTransform, of size zero (so the raycaster cannot hit it) unless "size" is given. Values: numbers,
     /// strings, enum names, [x,y(,z)] vectors, arrays; for a GameObject, Transform or component field the path of a node
-    /// below the root ("." is the root). Serialized fields of engine object types left null get a blank child (size zero)
-    /// named after the field; arrays left null become empty. The result is a template: no lifecycle runs on it.
+    /// below the root ("." is the root; an Object field takes the node itself); for a serializable class an object of
+    /// its fields, e.g. a button's persistent call: "m_OnClick":{"m_PersistentCalls":[{"m_Target":".",
+    /// "m_TargetAssemblyTypeName":"Full.Type.Name","m_MethodName":"Method"}]}. Serialized fields of engine object types
+    /// left null get a blank child (size zero) named after the field; arrays left null become empty. The result is a template: no lifecycle runs on it.
     /// </summary>
     internal static class ViewLoader
     {
@@ -77,7 +79,7 @@ namespace UnityEngine
             return go;
         }
 
-        private static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             if (!s_Types.TryGetValue(name, out Type type))
             {
@@ -150,9 +152,15 @@ namespace UnityEngine
                 }
                 return a;
             }
+            if (v.ValueKind == JsonValueKind.Object)
+            {
+                object value = Activator.CreateInstance(t, true);
+                SetMembers(value, v, root);
+                return value;
+            }
             string path = v.GetString();
             Transform node = path == "." ? root.transform : root.transform.Find(path);
-            object found = node is null ? null : t == typeof(GameObject) ? node.gameObject : (object)node.GetComponent(t);
+            object found = node is null ? null : t == typeof(GameObject) || t == typeof(Object) ? node.gameObject : (object)node.GetComponent(t);
             return found ?? throw new InvalidDataException("no " + t.Name + " at '" + path + "'");
         }
 

@@ -6,19 +6,19 @@ namespace SydaTia.Game
     public class FrogChatEngine : TMonoSingleton<FrogChatEngine>
     {
         [SerializeField]
-        private float m_TouchCountWeight;
+        private float m_TouchCountWeight = 1;
         [SerializeField]
-        private float m_FrogState1Weight;
+        private float m_FrogState1Weight = 1;
         [SerializeField]
-        private float m_FrogState2Weight;
+        private float m_FrogState2Weight = 1;
         [SerializeField]
-        private float m_FrogState3Weight;
+        private float m_FrogState3Weight = 1;
         [SerializeField]
-        private float m_FrogState4Weight;
+        private float m_FrogState4Weight = 1;
         [SerializeField]
-        private float m_FrogState5Weight;
+        private float m_FrogState5Weight = 1;
         [SerializeField]
-        private float m_MisWeight;
+        private float m_MisWeight = 1;
         private VectorEngine m_Engine;
         public VectorEngine engine
         {

@@ -262,6 +262,7 @@ namespace SydaTia.Game
 			}
 
 			h = titleID;
+			SetDataDirty();
 
 			TSingleton<EventSystem>.S.Send(EventID.OnTitleChange);
 		}

@@ -34,7 +34,7 @@ namespace SydaTia.Game
             m_SceneryNameLabel.text = m_Data.GetName();
             // The visit count is read fresh on every render, so reopening the list reflects new
             // visits.
-            m_SceneryCountLabel.text = DataClassHandler<JournayInfo>.data.GetSceneryBeenCount(m_Data.id).ToString();
+            m_SceneryCountLabel.text = DataClassHandler<JournayInfo>.data.GetSceneryTravelTimes(m_Data.id).ToString();
             m_SceneryDescribeLabel.text = m_Data.GetDescribe();
         }
     }
