@@ -85,7 +85,7 @@ public class Issue3Tests
         var prefs = Path.Combine(game.saveFolder, "PlayerPrefs.json");
         Assert.False(File.Exists(prefs) && File.ReadAllText(prefs).Contains("sign_index_key"));
 
-        game.TypeOf("UnityEngine.EngineLoop").GetMethod("Pause").Invoke(null, new object[] { true });
+        game.Do("pause on");
         Assert.Contains("sign_index_key", File.ReadAllText(prefs));
     }
 }

@@ -95,12 +95,13 @@ public class Issue5Tests
     }
 
     /// <summary>
-    /// Presses F2 until the forced event is a trip; returns what was shown meanwhile.
+    /// Presses F2 until the forced event has the given state (a trip: "Traveling"); returns what
+    /// was shown meanwhile.
     /// </summary>
-    internal static string Leave(GameSession game)
+    internal static string F2Until(GameSession game, string state)
     {
         var shown = "";
-        for (int i = 0; i < 40 && GameSession.Get(LastEvent(game), "GetFrogState").ToString() != "Traveling"; i++)
+        for (int i = 0; i < 40 && GameSession.Get(LastEvent(game), "GetFrogState").ToString() != state; i++)
         {
             shown += F2(game);
         }
@@ -143,7 +144,7 @@ public class Issue5Tests
     {
         using var game = Born();
         Pack(game);
-        var shown = Leave(game);
+        var shown = F2Until(game, "Traveling");
 
         var trip = LastEvent(game);
         Assert.Equal("Traveling", GameSession.Get(trip, "GetFrogState").ToString());
@@ -169,7 +170,7 @@ public class Issue5Tests
     {
         using var game = Born();
         Pack(game);
-        Leave(game);
+        F2Until(game, "Traveling");
         game.Do("click MessageTipsPanel m_OKButton");
         F2(game);
         Assert.Single(List(game, "m_TipsLists"));
@@ -276,10 +277,7 @@ public class Issue5Tests
     public void TouchingTheFrogShowsAChatLine()
     {
         using var game = Born();
-        for (int i = 0; i < 40 && GameSession.Get(LastEvent(game), "GetFrogState").ToString() != "Sleeping"; i++)
-        {
-            F2(game);
-        }
+        F2Until(game, "Sleeping");
         var state = GameSession.Get(LastEvent(game), "GetFrogState");
         Assert.Equal("Sleeping", state.ToString());
         game.Do("click YardPanel m_HouseButton");

@@ -123,7 +123,7 @@ public class Issue6Tests
         game.Do("click TravelDiaryPanel m_CloseButton");
         game.Do("click FrogInfoPanel m_CloseButton");
         Issue5Tests.Pack(game);
-        Issue5Tests.Leave(game);
+        Issue5Tests.F2Until(game, "Traveling");
         game.Do("click MessageTipsPanel m_OKButton");
         Issue5Tests.F2(game);
         game.Do("click MessageTipsPanel m_OKButton");
