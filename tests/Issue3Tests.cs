@@ -1,6 +1,8 @@
+using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Xunit;
 
 public class Issue3Tests
@@ -44,14 +46,21 @@ public class Issue3Tests
         {
             first.Run(4);
             Hatch(first, "Ribbit");
+            first.Do("key F2");
             save = first.saveFolder;
         }
+        // The first of the two events ended eleven days ago; a start drops events older than ten.
+        var file = Path.Combine(save, "FrogInfo.json");
+        var json = JsonNode.Parse(File.ReadAllText(file));
+        json["m_TimeEventList"][0]["beginTime"] = DateTime.Now.AddDays(-12).Ticks.ToString();
+        json["m_TimeEventList"][0]["endTime"] = DateTime.Now.AddDays(-11).Ticks.ToString();
+        File.WriteAllText(file, json.ToJsonString());
         using var game = new GameSession(save);
         game.Run(4);
         var frog = game.Data("SydaTia.Game.FrogInfo");
         Assert.Equal("Ribbit", GameSession.Get(frog, "frogName"));
         Assert.Equal(500, GameSession.Get(game.Data("SydaTia.Game.ItemDB"), "goldCount"));
-        Assert.NotEmpty((IEnumerable)GameSession.Get(frog, "m_TimeEventList"));
+        Assert.Single((IEnumerable)GameSession.Get(frog, "m_TimeEventList"));
         Assert.Contains("[open] YardPanel", game.output);
         Assert.DoesNotContain("[open] BornPanel", game.output);
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -156,12 +157,23 @@ public class Issue5Tests
         var notes = (IList)GameSession.Get(Singleton(game, "Ixberex.SocialMgr"), "notifications");
         Assert.Contains("Your frog is back home!", Assert.Single(notes.Cast<object>()).ToString());
         game.Do("click MessageTipsPanel m_OKButton");
+        // A streak of humane and island sceneries counted before; the desert (humanity and island
+        // 0, 45 degrees) breaks both.
+        var processes = ((Array)GameSession.Get(Singleton(game, "SydaTia.Game.AchievementModule"), "m_ProcessList")).Cast<object>()
+            .Where(p => p != null && (p.GetType().Name == "HumanismProcess" || p.GetType().Name == "IslandTravelerProcess")).ToList();
+        processes.ForEach(p => p.GetType().GetField("m_Count", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(p, 2));
 
         shown = F2(game);
         Assert.Contains("text   m_MessageLabel: Ribbit is back from Golden Desert!", shown);
         var souvenir = List(game, "m_MailLists").Cast<object>().Single(m => (int)GameSession.Get(m, "process") == 3);
         Assert.Equal(1, GameSession.Get(souvenir, "senderID"));
-        Assert.Equal(100f, Convert.ToSingle(GameSession.Get(game.Data("SydaTia.Game.JournayInfo"), "d")));
+        var journey = game.Data("SydaTia.Game.JournayInfo");
+        Assert.Equal(100f, Convert.ToSingle(GameSession.Get(journey, "d")));
+        Assert.Equal((45, 45), ((int)GameSession.Get(journey, "e"), (int)GameSession.Get(journey, "f")));
+        var desert = game.TypeOf("SydaTia.Game.TDSceneryTable").GetMethod("GetData").Invoke(null, new object[] { 6 });
+        Assert.Equal(1f, desert.GetType().GetProperty("Item").GetValue(desert, new object[] { 7 }));
+        Assert.Equal(2, processes.Count);
+        Assert.All(processes, p => Assert.Equal(0, GameSession.Get(p, "m_Count")));
         Assert.NotEqual("Traveling", GameSession.Get(LastEvent(game), "GetFrogState").ToString());
     }
 
@@ -218,6 +230,14 @@ public class Issue5Tests
         Assert.Contains("[close] PhotoShowPanel", closed);
         Assert.Equal(1, GameSession.Get(Assert.Single(letters), "letterID"));
         Assert.Single(Regex.Matches(game.Do("look"), @"PhotoList/Content/Cell\(Clone\)(\[\d\])?/m_Button"));
+
+        // A letter added while the album is open shows at once; the letter moving to the second
+        // cell, which showed it before, keeps its playmate icon.
+        var info3 = Activator.CreateInstance(game.TypeOf("SydaTia.Game.LetterInfo"), 3, 1, DateTime.Now.Ticks);
+        Call(GameSession.Get(Singleton(game, "SydaTia.Game.GameplayMgr"), "activeMgr"), "AddLetterInfo", info3);
+        Assert.Equal(2, Regex.Matches(game.Do("look"), @"PhotoList/Content/Cell\(Clone\)(\[\d\])?/m_Button").Count);
+        var views = ((Array)game.TypeOf("UnityEngine.Object").GetMethod("FindObjectsOfType").MakeGenericMethod(game.TypeOf("SydaTia.Game.LetterView")).Invoke(null, null)).Cast<object>();
+        Assert.All(views.Where(v => (int)GameSession.Get(v, "m_FriendID") > 0), v => Assert.True((bool)GameSession.Get(GameSession.Get(GameSession.Get(v, "m_PlaymateImage"), "gameObject"), "activeSelf")));
     }
 
     [Fact]
@@ -271,6 +291,42 @@ public class Issue5Tests
             Assert.Equal(tickets + 1, GameSession.Get(game.Data(ItemDB), "lotteryTicketCount"));
             Assert.Empty(List(game, "m_MailLists"));
         }
+    }
+
+    [Fact]
+    public void ATripBegunWhileTheAppWasAwayLastsItsSceneryStay()
+    {
+        using var game = Born();
+        Pack(game);
+        var frog = game.Data("SydaTia.Game.FrogInfo");
+        var trips = ((IEnumerable)GameSession.Get(frog, "m_TimeEventList")).Cast<object>().Where(e => GameSession.Get(e, "GetFrogState").ToString() == "Traveling");
+        // The app comes back five hours after the frog's last event ended.
+        for (int i = 0; i < 10 && !trips.Any(); i++)
+        {
+            Call(LastEvent(game), "SetEndTime", DateTime.Now.AddHours(-5).Ticks);
+            game.Do("pause on");
+            game.Do("pause off");
+        }
+        var trip = trips.First();
+        var stay = TimeSpan.FromTicks((long)Call(trip, "GetEndTime") - (long)Call(trip, "GetBeginTime"));
+        Assert.InRange(stay.TotalSeconds, 1800, 3600);
+    }
+
+    [Fact]
+    public void FriendSlotsMissedWhileAwayAlternate()
+    {
+        string save;
+        using (var first = Born())
+        {
+            F2(first);
+            save = first.saveFolder;
+        }
+        // Alone until four hours ago: a visit (two hours), an alone hour and a visit since.
+        SetVisitEnd(save, DateTime.Now.AddHours(-4));
+        using var game = new GameSession(save);
+        game.Run(2);
+        var visits = ((IList)GameSession.Get(game.Data("SydaTia.Game.FriendsInfo"), "a")).Cast<object>();
+        Assert.Equal(new[] { false, true, false, true }, visits.Select(v => (int)GameSession.Get(v, "d") > 0));
     }
 
     [Fact]

@@ -56,10 +56,15 @@ public class Issue6Tests
 
         game.Run(0.1f);
         Assert.Contains("[open] AchievementUnlockPanel", game.output);
+        // A second unlock during the first one's delay waits for its turn.
+        var other = ((IList)game.TypeOf("SydaTia.Game.TDAchievementTable").GetField("m_DataList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))[0];
+        game.TypeOf("SydaTia.Game.AchievementUnlockPanel").GetMethod("ShowAchievementUnlockPanel").Invoke(null, new[] { other });
         Assert.Contains("m_AchievementNameLabel: Treasure Trip", game.Do("look"));
         Assert.True((bool)Call(game.Data("SydaTia.Game.JournayInfo"), "CheckHasTitle", 12));
         Assert.Equal(3, Pref(game, "achievement_state_12"));
         game.Run(3);
+        Assert.Contains("m_AchievementNameLabel: " + Call(other, "GetName"), game.Do("look"));
+        game.Run(2);
         Assert.Contains("[close] AchievementUnlockPanel", game.output);
 
         Assert.Contains("m_AchievementPoint: 1", game.Do("click MainTopMenuPanel m_FrogInfoButton") + game.Do("look"));
@@ -175,6 +180,17 @@ public class Issue6Tests
         Assert.Contains("Not enough gold.", game.Do("click ChangeSexPanel m_OKButton"));
         Assert.Equal(1 - gender, Call(frog, "GetGender"));
         Assert.Contains("[close] ChangeSexPanel", game.Do("click ChangeSexPanel CloseButton"));
+
+        // The second change costs 1000, the third and every later one 1500.
+        foreach (var price in new[] { 1000, 1500, 1500 })
+        {
+            Call(game.Data("SydaTia.Game.ItemDB"), "SetGoldCount", price);
+            game.Do("click FrogInfoPanel m_ChangeSexButton");
+            Assert.Contains("m_PriceLabel: -" + price, game.Do("look"));
+            Assert.Contains("[close] ChangeSexPanel", game.Do("click ChangeSexPanel m_OKButton"));
+            Assert.Equal(0, Gold(game));
+        }
+        Assert.Equal(gender, Call(frog, "GetGender"));
     }
 
     [Fact]
@@ -272,6 +288,9 @@ public class Issue6Tests
             game.Run(1);
         }
         Assert.Equal(urls.OrderBy(u => u), shown.OrderBy(u => u));
+        game.Do("click HousePanel m_TVButton/m_LinkButton");
+        var opened = (System.Collections.Generic.IEnumerable<string>)game.TypeOf("UnityEngine.Application").GetField("openedURLs").GetValue(null);
+        Assert.Contains(Assert.Single(opened), urls);
 
         Assert.Contains("[open] NativeAdPanel", game.Do("click HousePanel m_TVButton"));
         Assert.Contains("[close] NativeAdPanel", game.Do("click NativeAdPanel m_NativeAdView/m_CloseButton"));

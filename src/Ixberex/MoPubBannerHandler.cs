@@ -84,9 +84,10 @@ namespace Ixberex
 				break;
 			case AdPosition.Center: MoPub.createBanner(m_AdUnitID, MoPubAdPosition.Centered);
 				break;
-			// No banner is created here, yet the state stays Loading and ShowAD still runs.
+			// MoPub has no custom position: no banner is created, so nothing is loading or shown.
 			case AdPosition.CustomDefine:
-				break;
+				m_AdState = AdState.NONE;
+				return;
 			default:
 				break;
 			}

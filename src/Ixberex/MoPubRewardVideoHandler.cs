@@ -55,8 +55,10 @@ namespace Ixberex
 
         #region Private Methods
 
+        // Rewarded video events reach every handler; each takes only its own ad unit's.
         void HandleOnAdRewarded(MoPubManager.RewardedVideoData obj)
         {
+            if (this.m_AdUnitID != obj.adUnitId) return;
             TSingleton<AdAnalysisMgr>.S.rewardVideoSuccessCount++;
             TSingleton<EventSystem>.S.Send(SDKEventID.OnAdRewardEvent, m_ADName, m_RewardID);
         }
@@ -67,11 +69,13 @@ namespace Ixberex
 
         void HandleOnAdOpened(string obj)
         {
+            if (this.m_AdUnitID != obj) return;
             m_AdState = AdState.Showing;
         }
 
         void HandleOnAdClosed(string obj)
         {
+            if (this.m_AdUnitID != obj) return;
             m_AdState = AdState.NONE;
             TSingleton<EventSystem>.S.Send(SDKEventID.OnAdCloseEvent, m_ADName);
             m_IsLoaded = false;

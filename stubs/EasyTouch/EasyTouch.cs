@@ -24,6 +24,7 @@ namespace HedgehogTeam.EasyTouch
     {
         public float deltaPinch;
         public Vector2 position;
+        public Vector2 deltaPosition;
 
         /// <summary>The camera looks straight at the screen, so the world point is the touch position at depth z.</summary>
         public Vector3 GetTouchToWorldPoint(float z) { return Camera.main.ScreenToWorldPoint(new Vector3(position.x, position.y, z)); }

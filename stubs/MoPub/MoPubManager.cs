@@ -7,6 +7,7 @@ public class MoPubManager : MonoBehaviour
 {
     public class RewardedVideoData
     {
+        public string adUnitId;
     }
 
     public static event Action<float> onAdLoadedEvent;
@@ -76,7 +77,7 @@ public class MoPubManager : MonoBehaviour
         Post(() =>
         {
             onRewardedVideoShownEvent?.Invoke(adUnitId);
-            onRewardedVideoReceivedRewardEvent?.Invoke(new RewardedVideoData());
+            onRewardedVideoReceivedRewardEvent?.Invoke(new RewardedVideoData { adUnitId = adUnitId });
             onRewardedVideoClosedEvent?.Invoke(adUnitId);
         });
     }

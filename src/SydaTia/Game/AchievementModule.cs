@@ -47,13 +47,13 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Every slot must hold a process; slots left null by a failed create would throw here.
+		/// Slots left null by a failed create are skipped.
 		/// </summary>
 		public bool CheckHasFinishAbleAchievement()
 		{
 			for (int i = 0; i < m_ProcessList.Length; ++i)
 			{
-				if (m_ProcessList [i].CheckHasFinishAbleAchievement ()) {
+				if (null != m_ProcessList [i] && m_ProcessList [i].CheckHasFinishAbleAchievement ()) {
 					return true;
 				}
 			}

@@ -95,8 +95,9 @@ namespace SydaTia.Game
             var title = TDTitleTable.GetData(achievement.title);
             m_AchievementNameLabel.text = achievement.GetName();
             m_TitleNameLabl.text = title.GetName();
-            // The animation starts after a timer delay; m_IsShowing is set only inside StartAnim,
-            // so a second open during the delay could dequeue again.
+            // The animation starts after a timer delay; m_IsShowing is set already, so a second
+            // open during the delay leaves the queue alone.
+            m_IsShowing = true;
             TMonoSingleton<Timer>.S.Post2Scale(StartAnim, 1, 1);
         }
 
@@ -113,8 +114,8 @@ namespace SydaTia.Game
             // Alpha goes back to 1 because the previous sequence faded it to 0.
             m_CanvasGroup.alpha = 1;
 
-            // The sequence is not stored in m_Tween, so the kill above never stops it.
-            DOTween.Sequence().Append(m_Root.DOLocalMove(m_EndPosition, m_MoveAnimTime))
+            // The sequence is kept in m_Tween, so a later start kills it.
+            m_Tween = DOTween.Sequence().Append(m_Root.DOLocalMove(m_EndPosition, m_MoveAnimTime))
                 .Append(m_CanvasGroup.DOFade(0, m_FadeAnimTime))
                 .OnComplete(OnAnimComplate);
 

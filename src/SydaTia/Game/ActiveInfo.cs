@@ -91,7 +91,7 @@ namespace SydaTia.Game
         {
             m_LetterLists.Add(info);
             SetDataDirty();
-            TSingleton<EventSystem>.S.Send(EventID.OnMailUpdate);
+            TSingleton<EventSystem>.S.Send(EventID.OnLetterUpdate);
         }
 
         public void RemoveLetterInfo(LetterInfo info)

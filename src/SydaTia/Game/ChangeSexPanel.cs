@@ -16,8 +16,9 @@ namespace SydaTia.Game
 
         protected override void OnUIInit()
         {
-            // The stored count starts at 1, so the first change is priced 500 and the second 1000.
-            m_ChangeSexCount = PlayerPrefs.GetInt("change_sex_key", 1);
+            // The stored count starts at 1, so the first change is priced 500 and the second 1000;
+            // from the third on the price stays 1500.
+            m_ChangeSexCount = Mathf.Min(PlayerPrefs.GetInt("change_sex_key", 1), 3);
             m_PriceLabel.text = "-" + (500 * m_ChangeSexCount);
             m_OKButton.onClick.AddListener(OnOKButtonClick);
         }
@@ -29,8 +30,8 @@ namespace SydaTia.Game
                 TSingleton<FloatMessage>.S.ShowMsg(TDLanguageTable.Get("TIPS_UNENOUGH_GOLD"));
                 return;
             }
-            // From the third change on, the charge stays at 1500 while the stored counter keeps
-            // growing.
+            // From the third change on, the charge stays at 1500; the stored counter stops at 4,
+            // which reads back as 3.
             if(m_ChangeSexCount >= 3)
             {
                 m_ChangeSexCount = 3;

@@ -45,7 +45,8 @@ namespace SydaTia.Game
 
 		private void OnValidate()
 		{
-			if(m_Debug)
+			// Outside play mode Awake has not built the engine, so there is nothing to query.
+			if(m_Debug && m_Engine != null)
 			{
 				m_Engine.SetDiamensionWeight(m_WeightValue);
 

@@ -51,6 +51,29 @@ namespace SydaTia.Game
 
             // The chat bubble stays hidden until the first tap.
             m_FrogChatBG.gameObject.SetActive(false);
+            // Registered here and removed in OnDestroy, so a new current event while the scene is
+            // open shows the instance of its state.
+            TSingleton<EventSystem>.S.Register(EventID.OnFrogStateChange, OnFrogStateChange);
+        }
+
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnFrogStateChange, OnFrogStateChange);
+        }
+
+        /// <summary>
+        /// The frog's current event is set only after the new event is added, so the state is read
+        /// from its data, as Start reads it from the frog.
+        /// </summary>
+        private void OnFrogStateChange(int key, params object[] args)
+        {
+            var frogEvent = DataClassHandler<FrogInfo>.data.GetCurrentEvent();
+            bool show = frogEvent != null && frogEvent.GetFrogState() == m_FrogState;
+            gameObject.SetActive(show);
+            if (show)
+            {
+                UpdateAnim();
+            }
         }
 
         private bool m_IsSpeaking;

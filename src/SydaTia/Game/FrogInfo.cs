@@ -153,9 +153,8 @@ namespace SydaTia.Game
                 }
                 removeIndex = i;
             }
-            // Removal needs removeIndex above 0, so when only the first event is old, nothing is
-            // removed; with removeIndex 2, events 0..2 go.
-            if (removeIndex > 0)
+            // removeIndex -1 means no event is old; with removeIndex 2, events 0..2 go.
+            if (removeIndex >= 0)
             {
                 m_TimeEventList.RemoveRange(0, removeIndex + 1);
             }

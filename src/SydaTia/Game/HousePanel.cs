@@ -61,14 +61,14 @@ namespace SydaTia.Game
             // 10–12, so late morning and noon count as night here.
             if (CheckIsDay())
             {
-                for (int i = 0; i < m_NightObject.Length - 1; i++)
+                for (int i = 0; i < m_NightObject.Length; i++)
                 {
                     m_NightObject[i].SetActive(false);
                 }
             }
             else
             {
-                for (int i = 0; i < m_NightObject.Length - 1; i++)
+                for (int i = 0; i < m_NightObject.Length; i++)
                 {
                     m_NightObject[i].SetActive(true);
                 }

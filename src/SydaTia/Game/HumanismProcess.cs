@@ -41,11 +41,11 @@ namespace SydaTia.Game
             List<SceneryInfo> scenaries = DataClassHandler<JournayInfo>.data.GetLastScenery();
 
             // Assumes GetLastScenery returns at least one entry, since an empty list throws here.
-            // If the newest scenery is below 50, this returns before the recount, so m_Count keeps
-            // its previous value.
+            // If the newest scenery is below 50, the streak is broken: m_Count is 0 and no
+            // achievement is checked.
+            m_Count = 0;
             if (TDSceneryTable.GetData(scenaries[scenaries.Count - 1].GetSceneryID()).humanity < 50)
                 return;
-            m_Count = 0;
 
             // Walks from the newest scenery back. For example, humanity 30, 60, 80 (oldest to
             // newest) gives m_Count = 2.

@@ -134,10 +134,13 @@ namespace SydaTia.Game
 
         private void CleanPreRes()
         {
+            // SpritesData loaded from spriteDataRes goes with its loader, so the next update loads
+            // the resource named then.
             if (m_ResLoader != null)
             {
                 m_ResLoader.Recycle2Cache();
                 m_ResLoader = null;
+                m_SpriteData = null;
             }
 
             // A timer id of 0 means no timer is running.

@@ -45,11 +45,11 @@ namespace SydaTia.Game
             List<SceneryInfo> scenaries = DataClassHandler<JournayInfo>.data.GetLastScenery();
 
             // Assumes GetLastScenery returns at least one entry, since an empty list throws here.
-            // If the newest scenery is below 50, this returns before the recount, so m_Count keeps
-            // its previous value.
+            // If the newest scenery is below 50, the streak is broken: m_Count is 0 and no
+            // achievement is checked.
+            m_Count = 0;
             if (TDSceneryTable.GetData(scenaries[scenaries.Count - 1].GetSceneryID()).island < 50)
                 return;
-            m_Count = 0;
 
             // Walks from the newest scenery back. For example, island 20, 70, 90 (oldest to
             // newest) gives m_Count = 2.

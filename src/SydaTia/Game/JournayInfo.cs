@@ -9,7 +9,8 @@ namespace SydaTia.Game
 		DataDirtyHandler
 	{
 		/// <summary>
-		/// a is the scenery id and b the visit count; setting the id resets the count to 1.
+		/// a is the scenery id and b the visit count; setting the id resets the count to 1. The
+		/// scenery table row's travel time follows the count.
 		/// </summary>
 		public int a;
 		public int b;
@@ -28,6 +29,7 @@ namespace SydaTia.Game
 		{
 			a = id;
 			b = 1;
+			TDSceneryTable.GetData(a).SetTravelTime(b);
 			SetDataDirty();
 		}
 
@@ -154,14 +156,14 @@ namespace SydaTia.Game
 					TSingleton<EventSystem>.S.Send(EventID.OnLongestDistanceChange);
 				}
 
-				// Cold and hot are exclusive here: a first visit that lowers the minimum does not
-				// also test the maximum.
-				if(e > data.temperature)
+				// The first scenery ever visited sets both the coldest and the hottest; after that a
+				// visit that lowers the minimum cannot also raise the maximum.
+				if(a.Count == 1 || e > data.temperature)
 				{
 					e = data.temperature;
 					TSingleton<EventSystem>.S.Send(EventID.OnColdestTemChange);
 				}
-				else if(f < data.temperature)
+				if(a.Count == 1 || f < data.temperature)
 				{
 					f = data.temperature;
 					TSingleton<EventSystem>.S.Send(EventID.OnHottestTemChange);

@@ -38,13 +38,9 @@ namespace SydaTia.Game
             long actionTime,
             LetterInfo letter = null)
         {
-            // Hidden until the friend icon finishes loading, and it stays hidden when there is no
-            // friend.
-            m_PlaymateImage.gameObject.SetActive(false);
             m_LetterInfo = letter;
             var tdLetter = TDLetterTable.GetData(letterID);
-            // An unknown letter ID returns here, after the icon has been hidden and m_LetterInfo
-            // replaced.
+            // An unknown letter ID returns here, after m_LetterInfo has been replaced.
             if (tdLetter == null)
             {
                 return;
@@ -58,6 +54,9 @@ namespace SydaTia.Game
             {
                 m_LetterID = letterID;
                 m_FriendID = friendID;
+                // Hidden until the friend icon finishes loading, and it stays hidden when there is
+                // no friend; an unchanged letter keeps its icon.
+                m_PlaymateImage.gameObject.SetActive(false);
 
                 // The previous loader is recycled only after the new one has been started.
                 var oldLoader = m_Loader;
@@ -93,9 +92,8 @@ namespace SydaTia.Game
                 m_PlaymateImage.gameObject.SetActive(true);
                 m_PlaymateImage.texture = arg2.asset as Texture;
                 m_PlaymateImage.SetNativeSize();
-                // The position comes from m_LetterInfo's letter, so a friend ID needs a non-null
-                // letter argument.
-                m_PlaymateImage.rectTransform.localPosition = TDLetterTable.GetData(m_LetterInfo.GetLetterID()).friendPos.String2Vector2();
+                // The position comes from the letter loaded with the icon.
+                m_PlaymateImage.rectTransform.localPosition = TDLetterTable.GetData(m_LetterID).friendPos.String2Vector2();
             }
         }
 

@@ -70,6 +70,7 @@ namespace SydaTia.Game
             // Tickets are deducted before the animation. The prize is drawn later, in
             // OnAnimationComplete.
             DataClassHandler<ItemDB>.data.AddLotteryTicketCount(-5);
+            m_LotteryCards = DataClassHandler<ItemDB>.data.GetLotteryTicketCount();
             Log.i("还有{0}奖券", m_LotteryCards);
             ShowAnimation();
         }

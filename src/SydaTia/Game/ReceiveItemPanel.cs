@@ -32,7 +32,8 @@ namespace SydaTia.Game
 
         protected void UpdateSenderIcon(int sender)
         {
-            // A sender ID of zero or less, or an unknown sender, hides the label.
+            // A sender ID of zero or less, or an unknown sender, hides the label; a known one shows
+            // it.
             if (sender <= 0)
             {
                 m_SenderLabel.gameObject.SetActive(false);
@@ -45,6 +46,7 @@ namespace SydaTia.Game
                 return;
             }
 
+            m_SenderLabel.gameObject.SetActive(true);
             m_SenderLabel.text = TDLanguageTable.GetFormat("TIPS_FRIEND_GIFT",playmate.GetFriendName());
         }
 

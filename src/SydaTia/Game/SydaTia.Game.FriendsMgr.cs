@@ -98,10 +98,13 @@ namespace SydaTia.Game
 
 
             // Alternates slots: after an alone slot a random friend comes, and after a visit the
-            // pet is alone. With no current event the ID stays 0, which counts as alone.
-            if (m_CurrentEvent != null)
+            // pet is alone. The previous slot is the newest in the timeline, as a catch-up pass
+            // creates several in a row. With no previous event the ID stays 0, which counts as
+            // alone.
+            FriendVisitEvent lastEvent = m_Data.GetLastTimeLineEvent() as FriendVisitEvent;
+            if (lastEvent != null)
             {
-                if(m_CurrentEvent.GetFriendID()<=0)
+                if(lastEvent.GetFriendID()<=0)
                 {
                     newFriendVisitEvent.SetFriendID(RandomFriendID());
                 }

@@ -338,7 +338,7 @@ namespace SydaTia.Game
 
             TDScenery targetScenery = TMonoSingleton<ScenerySelectEngine>.S.Query(travelingItemList);
             long stateTimeLength = RandomHelper.Range(targetScenery.minStayTimeSecond, targetScenery.maxStayTimeSecond);
-            frogEvent.SetEndTime(System.DateTime.Now.Ticks + stateTimeLength * 10000000L);
+            frogEvent.SetEndTime(frogEvent.GetBeginTime() + stateTimeLength * 10000000L);
 
             int luckly = TMonoSingleton<ScenerySelectEngine>.S.luckly;
             AddTravelReward(frogEvent, targetScenery, luckly);

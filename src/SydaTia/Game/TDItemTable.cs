@@ -13,8 +13,8 @@ namespace SydaTia.Game
         static List<TDItem> m_DataList = new List<TDItem>();
 
         /// <summary>
-        /// Each filtered list is built lazily from m_DataList on first request. Parse does not
-        /// clear them, so after Reload they still hold the items from the earlier load.
+        /// Each filtered list is built lazily from m_DataList on first request. Parse drops them, so
+        /// after Reload they are built again from the new rows.
         /// </summary>
         static List<TDItem> m_AllLotteryItems;
         static List<TDItem> m_AllLuckyPrizeItems;
@@ -165,6 +165,7 @@ namespace SydaTia.Game
         {
             m_DataCache.Clear();
             m_DataList.Clear();
+            m_AllLotteryItems = m_AllLuckyPrizeItems = m_AllNormalItems = m_AllValuableItems = m_AllSpecialItems = null;
             DataStreamReader dataStreamReader = new DataStreamReader(fileData);
             int rowCount = dataStreamReader.GetRowCount();
             int[] filedIndex = dataStreamReader.GetFieldIndex(TDItem.GetFieldHeadIndex());

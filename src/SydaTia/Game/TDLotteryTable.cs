@@ -28,14 +28,14 @@ namespace SydaTia.Game
 
         /// <summary>
         /// Walks rows from the second-to-last down to index 0, comparing index with each row's
-        /// chance. It returns the row after the first one whose chance is below index, and returns
-        /// row 0 when none is.
+        /// chance. It returns the row after the first one whose chance is at or below index, and
+        /// returns row 0 when none is; so a row whose chance is 20 takes indices up to 19.
         /// </summary>
         static private TDLottery GetRandomPrizeByChance(int index)
         {
             for (int i = dataList.Count - 2; i >= 0; --i)
             {
-                if ((int)index > (int)dataList[i].chance)
+                if ((int)index >= (int)dataList[i].chance)
                 {
                     return dataList[i + 1];
                 }
@@ -68,16 +68,16 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Same search as GetRandomPrizeByChance, but each threshold is a running total from
-        /// GetTotalChance instead of a row's own chance.
+        /// Like GetRandomPrizeByChance, but each row's chance is its own share: row i takes the
+        /// indices from GetTotalChance(i) up to GetTotalChance(i + 1) - 1.
         /// </summary>
         public static TDLottery GetRandomPrize(int index)
         {
-            for (int i = dataList.Count - 2; i > 0; --i)
+            for (int i = dataList.Count - 1; i > 0; --i)
             {
-                if ((int)index > (int)GetTotalChance(i))
+                if ((int)index >= (int)GetTotalChance(i))
                 {
-                    return dataList[i + 1];
+                    return dataList[i];
                 }
             }
             return dataList[0];

@@ -116,11 +116,14 @@ namespace SydaTia.Game
         /// <summary>
         /// Shuffles m_Letters in place and then returns the first count entries, so the stored list
         /// order changes on every call. count is drawn with RandomHelper.Range from 1 up to the
-        /// list count.
+        /// list count; a scenery with no letters returns none.
         /// </summary>
         public TDLetter[] GetRandomLetters()
         {
-            int count = RandomHelper.Range(1, m_Letters.Count);
+            if (m_Letters == null)
+                return new TDLetter[0];
+
+            int count = RandomHelper.Range(1, m_Letters.Count + 1);
 
             TDLetter[] all = new TDLetter[count];
        

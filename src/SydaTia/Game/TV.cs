@@ -23,6 +23,7 @@ namespace SydaTia.Game
         #region MonoBehaviour
         void Awake()
         {
+            m_LinkButton.onClick.AddListener(OnClickLinkButton);
             // The first tick runs by hand so an image appears without waiting one full period.
             m_Timer = TMonoSingleton<Timer>.S.Post2Really(OnTimeTick, m_AnimDuration, -1);
             OnTimeTick(0);

@@ -10,10 +10,22 @@ namespace SydaTia.Game
         [SerializeField] private Image m_ChatBg;
         [SerializeField] private Text m_ChatText;
 
+        private int m_TimerID;
+
         void Awake()
         {
-            // Shows the tip on a repeating timer set up once in Awake.
-            TMonoSingleton<Timer>.S.Post2Scale(ShowLabel, 3.0f,3);
+            // Shows the tip on a repeating timer set up once in Awake and cancelled in OnDestroy.
+            m_TimerID = TMonoSingleton<Timer>.S.Post2Scale(ShowLabel, 3.0f,3);
+        }
+
+        void OnDestroy()
+        {
+            if (MonoSingleton.isApplicationQuit)
+            {
+                return;
+            }
+
+            TMonoSingleton<Timer>.S.Cancel(m_TimerID);
         }
 
         void ShowLabel(int v)

@@ -17,6 +17,11 @@ namespace SydaTia.Game
         //地球仪上 
         //向东向北为正方向
 
+        /// <summary>
+        /// The smallest scale a pinch can leave the map at.
+        /// </summary>
+        public const float MIN_SCALE = 0.1f;
+
         private float m_LongitudeOffset;
         private float m_LatitudeOffset;
 
@@ -59,8 +64,8 @@ namespace SydaTia.Game
             // 0.2.
             float delta = Time.deltaTime * gesture.deltaPinch;
             Vector3 scale = transform.localScale;
-            // No lower bound, so a long pinch can drive the scale to zero or below.
-            transform.localScale = new Vector3(scale.x - delta, scale.y - delta, scale.z - delta);
+            // Stops at MIN_SCALE, so a long pinch can neither collapse nor mirror the map.
+            transform.localScale = new Vector3(Mathf.Max(scale.x - delta, MIN_SCALE), Mathf.Max(scale.y - delta, MIN_SCALE), Mathf.Max(scale.z - delta, MIN_SCALE));
         }
 
         protected void OnPinchOut(Gesture gesture)

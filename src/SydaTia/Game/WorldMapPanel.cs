@@ -41,9 +41,11 @@ namespace SydaTia.Game
 
         void OnDrag(Gesture gesture)
         {
-            // The panel jumps to follow the touch point rather than moving by a drag delta.
-            Vector3 worldDeltaPosition = gesture.GetTouchToWorldPoint(transform.position.z);
-            transform.position = worldDeltaPosition;
+            // The panel moves by the drag's world delta: the touch point now less the touch point
+            // before this move.
+            Vector3 lastTouch = new Vector3(gesture.position.x - gesture.deltaPosition.x, gesture.position.y - gesture.deltaPosition.y, transform.position.z);
+            Vector3 worldDeltaPosition = gesture.GetTouchToWorldPoint(transform.position.z) - Camera.main.ScreenToWorldPoint(lastTouch);
+            transform.position += worldDeltaPosition;
         }
 
         protected void OnPinchIn(Gesture gesture)
@@ -55,7 +57,7 @@ namespace SydaTia.Game
 
             float delta = Time.deltaTime * gesture.deltaPinch;
             Vector3 scale = transform.localScale;
-            transform.localScale = new Vector3(scale.x - delta, scale.y - delta, scale.z - delta);
+            transform.localScale = new Vector3(Mathf.Max(scale.x - delta, WorldMap.MIN_SCALE), Mathf.Max(scale.y - delta, WorldMap.MIN_SCALE), Mathf.Max(scale.z - delta, WorldMap.MIN_SCALE));
         }
 
         protected void OnPinchOut(Gesture gesture)
