@@ -49,7 +49,7 @@ public class Issue4Tests
         return pair == null ? 0 : (int)GameSession.Get(pair, "b");
     }
 
-    private static IEnumerable<string> URLs(GameSession game)
+    internal static IEnumerable<string> URLs(GameSession game)
     {
         return (IEnumerable<string>)game.TypeOf("UnityEngine.Application").GetField("openedURLs").GetValue(null);
     }

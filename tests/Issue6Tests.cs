@@ -289,8 +289,7 @@ public class Issue6Tests
         }
         Assert.Equal(urls.OrderBy(u => u), shown.OrderBy(u => u));
         game.Do("click HousePanel m_TVButton/m_LinkButton");
-        var opened = (System.Collections.Generic.IEnumerable<string>)game.TypeOf("UnityEngine.Application").GetField("openedURLs").GetValue(null);
-        Assert.Contains(Assert.Single(opened), urls);
+        Assert.Contains(Assert.Single(Issue4Tests.URLs(game)), urls);
 
         Assert.Contains("[open] NativeAdPanel", game.Do("click HousePanel m_TVButton"));
         Assert.Contains("[close] NativeAdPanel", game.Do("click NativeAdPanel m_NativeAdView/m_CloseButton"));
