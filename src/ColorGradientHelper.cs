@@ -7,15 +7,15 @@ public class ColorGradientHelper {
 	/// result is halfway between colours 1 and 2. At least two colours are needed, or the segment
 	/// width is infinite.
 	/// </summary>
-	public static Color CalcualteColor(Color[] colors, float precent) {
-		if (precent >= 1.0f) {
+	public static Color CalculateColor(Color[] colors, float percent) {
+		if (percent >= 1.0f) {
 			return colors[colors.Length-1];
 		}
 		
 		float singleColorPercent = 1.0f / (colors.Length - 1);
 		
 		//Find Color Floor
-		int floorColorIndex = (int)(precent / singleColorPercent);
+		int floorColorIndex = (int)(percent / singleColorPercent);
 		
 		// Guards against float rounding that would push the floor index onto the last stop.
 		if (floorColorIndex >= colors.Length -1) {
@@ -25,7 +25,7 @@ public class ColorGradientHelper {
 		float floorColorCriticalPoint = singleColorPercent * floorColorIndex;
 		
 		//Mix colors
-		float mixColorPercent = (precent - floorColorCriticalPoint) / singleColorPercent;
+		float mixColorPercent = (percent - floorColorCriticalPoint) / singleColorPercent;
 		
 		Color firstColor = colors[floorColorIndex];
 		Color secondColor = colors[floorColorIndex+1];
