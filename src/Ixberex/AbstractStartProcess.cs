@@ -19,7 +19,7 @@ namespace Ixberex
     }
 
     /// <summary>
-    /// Runs the nodes appended in InitExechuteContainer one after another, driven by Tick.
+    /// Runs the nodes appended in InitExecuteContainer one after another, driven by Tick.
     /// A node that finishes in OnBegin lets the next one begin in the same tick.
     /// </summary>
     public abstract class AbstractStartProcess
@@ -33,7 +33,7 @@ namespace Ixberex
             get { return m_Nodes != null && m_Index >= m_Nodes.Count; }
         }
 
-        protected virtual void InitExechuteContainer()
+        protected virtual void InitExecuteContainer()
         {
         }
 
@@ -47,7 +47,7 @@ namespace Ixberex
             if (m_Nodes == null)
             {
                 m_Nodes = new List<ExecuteNode>();
-                InitExechuteContainer();
+                InitExecuteContainer();
             }
             while (m_Index < m_Nodes.Count)
             {

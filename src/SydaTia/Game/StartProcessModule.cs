@@ -9,7 +9,7 @@ namespace SydaTia.Game
         {
         }
 
-        protected override void InitExechuteContainer()
+        protected override void InitExecuteContainer()
         {
             // Nodes run in append order, so modules start only after tables have loaded.
             Append(new InitEnvironmentNode());
