@@ -20,7 +20,7 @@ namespace Ixberex
         /// <summary>
         /// The file prefix of the current language; a language without a table falls back to "en".
         /// </summary>
-        public string langugePrefix
+        public string languagePrefix
         {
             get
             {
@@ -83,7 +83,7 @@ namespace Ixberex
         /// </summary>
         public static TDTableMetaData metaData
         {
-            get { return new TDTableMetaData(Parse, "language_" + I18Mgr.S.langugePrefix); }
+            get { return new TDTableMetaData(Parse, "language_" + I18Mgr.S.languagePrefix); }
         }
 
         public static void Parse(byte[] fileData)

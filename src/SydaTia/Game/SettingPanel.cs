@@ -52,7 +52,7 @@ namespace SydaTia.Game
 
 		int GetCurrentLanguageIndex()
 		{
-			return Language2ToggleIndex(I18Mgr.S.langugePrefix);
+			return Language2ToggleIndex(I18Mgr.S.languagePrefix);
 		}
 		
 		
