@@ -20,7 +20,7 @@ namespace Ixberex
             m_Weights = weights;
         }
 
-        public void SetDiamensionWeight(float[] weights)
+        public void SetDimensionWeight(float[] weights)
         {
             m_Weights = weights;
         }

@@ -48,7 +48,7 @@ namespace SydaTia.Game
 			// Outside play mode Awake has not built the engine, so there is nothing to query.
 			if(m_Debug && m_Engine != null)
 			{
-				m_Engine.SetDiamensionWeight(m_WeightValue);
+				m_Engine.SetDimensionWeight(m_WeightValue);
 
 				m_Debug = false;
 				VectorData data = new VectorData(7);
