@@ -34,13 +34,13 @@ namespace Ixberex
 
                     // The SDK's shared instance, from its static instance method, is fetched once
                     // and reused.
-                    m_SdkInstanceObject = SdKClass.CallStatic<AndroidJavaObject>("instance");
+                    m_SdkInstanceObject = SdkClass.CallStatic<AndroidJavaObject>("instance");
                 }
                 return m_SdkInstanceObject;
             }
         }
 
-        public AndroidJavaClass SdKClass
+        public AndroidJavaClass SdkClass
         {
             get
             {
