@@ -16,7 +16,7 @@ namespace Ixberex
 				return;
 			}
 			var go = new GameObject("NativeAdHandler");
-			var rectTransform = go.AddComponent<RectTransform>();
+			go.AddComponent<RectTransform>();
 			adRoot = go.transform;
 
 			// The root is kept in world position while reparenting, then its local position and
