@@ -27,12 +27,12 @@ namespace SydaTia.Game
 
         protected override void LoadTrigger()
         {
-            TSingleton<EventSystem>.S.Register((int)EventID.OnHottestTemChange, OnValueChange);
+            TSingleton<EventSystem>.S.Register(EventID.OnHottestTemChange, OnValueChange);
         }
 
         protected override void UnLoadTrigger()
         {
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnHottestTemChange, OnValueChange);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnHottestTemChange, OnValueChange);
         }
         private void OnValueChange(int key, params object[] param)
         {

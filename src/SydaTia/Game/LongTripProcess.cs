@@ -25,12 +25,12 @@ namespace SydaTia.Game
 
         protected override void LoadTrigger()
         {
-            TSingleton<EventSystem>.S.Register((int)EventID.OnLongestDistanceChange, OnValueChange);
+            TSingleton<EventSystem>.S.Register(EventID.OnLongestDistanceChange, OnValueChange);
         }
 
         protected override void UnLoadTrigger()
         {
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnLongestDistanceChange, OnValueChange);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnLongestDistanceChange, OnValueChange);
         }
         private void OnValueChange(int key, params object[] param)
         {

@@ -25,12 +25,12 @@ namespace SydaTia.Game
 
         protected override void LoadTrigger()
         {
-            TSingleton<EventSystem>.S.Register((int)EventID.OnMountainChange, OnValueChange);
+            TSingleton<EventSystem>.S.Register(EventID.OnMountainChange, OnValueChange);
         }
 
         protected override void UnLoadTrigger()
         {
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnMountainChange, OnValueChange);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnMountainChange, OnValueChange);
         }
         private void OnValueChange(int key, params object[] param)
         {
