@@ -100,9 +100,9 @@ namespace SydaTia.Game
         /// </summary>
         protected bool IsPanelNeedDestroy(int panelID, int uiID)
         {
-            if (uiID == 100001 ||
-                uiID == 2 ||
-                uiID == 200011)
+            if (uiID == (int)EngineUI.FloatMessagePanel ||
+                uiID == (int)UIID.AchievementUnlockPanel ||
+                uiID == (int)SDKUI.NativeAdHandlerPanel)
             {
                 return false;
             }

@@ -116,12 +116,12 @@ namespace SydaTia.Game
         {
             // Id 1 is gold and id 233 is lottery tickets; both go to counters, not the warehouse,
             // and the journal tag is skipped.
-            if (itemID == 1)
+            if (itemID == Define.GOLD_ID)
             {
                 AddGoldCount(count);
                 return;
             }
-            else if (itemID == 233)
+            else if (itemID == Define.LotteryTicket)
             {
                 AddLotteryTicketCount(count);
                 return;
@@ -146,7 +146,7 @@ namespace SydaTia.Game
         {
             // Gold can go negative here; lottery tickets are not handled and are looked up like a
             // normal item.
-            if (itemID == 1)
+            if (itemID == Define.GOLD_ID)
             {
                 AddGoldCount(-count);
                 return;
@@ -178,7 +178,7 @@ namespace SydaTia.Game
         public void AddItem2CacheHouse(int itemID, int count, bool sendEvent)
         {
             // Gold is dropped without a trace here.
-            if (itemID == 1)
+            if (itemID == Define.GOLD_ID)
             {
                 return;
             }

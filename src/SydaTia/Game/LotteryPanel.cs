@@ -61,7 +61,7 @@ namespace SydaTia.Game
         private void OnRotatoButtonClick()
         {
             // A draw costs 5 tickets. With fewer, a message opens and nothing is spent.
-            if (DataClassHandler<ItemDB>.data.GetLotteryTicketCount() < 5)
+            if (DataClassHandler<ItemDB>.data.GetLotteryTicketCount() < Define.LOTTERY_CONSUME_COUNT)
             {
                 TMonoSingleton<UIMgr>.S.OpenPanel(UIID.SingleLineMsgPanel,  TDLanguageTable.Get("LOTTERY_TICKET_NOT_ENOUGH"));
                 return;
@@ -69,7 +69,7 @@ namespace SydaTia.Game
 
             // Tickets are deducted before the animation. The prize is drawn later, in
             // OnAnimationComplete.
-            DataClassHandler<ItemDB>.data.AddLotteryTicketCount(-5);
+            DataClassHandler<ItemDB>.data.AddLotteryTicketCount(-Define.LOTTERY_CONSUME_COUNT);
             m_LotteryCards = DataClassHandler<ItemDB>.data.GetLotteryTicketCount();
             Log.i("还有{0}奖券", m_LotteryCards);
             ShowAnimation();
