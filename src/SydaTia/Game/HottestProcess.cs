@@ -8,7 +8,7 @@ namespace SydaTia.Game
     /// </summary>
     public class HottestProcess : AbstractAchievementProcess
     {
-        int m_Precheker = 0;
+        int m_LastValue = 0;
 
 
         public int hottestTrip
@@ -36,11 +36,11 @@ namespace SydaTia.Game
         }
         private void OnValueChange(int key, params object[] param)
         {
-            // Re-checks only on a strictly higher reading. m_Precheker starts at 0, so a record of
+            // Re-checks only on a strictly higher reading. m_LastValue starts at 0, so a record of
             // 0 or below never triggers a check.
             int temp = hottestTrip;
-            if (temp <= m_Precheker) return;
-            m_Precheker = temp;
+            if (temp <= m_LastValue) return;
+            m_LastValue = temp;
             CheckAllAchievements();
         }
     }

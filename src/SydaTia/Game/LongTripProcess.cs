@@ -8,7 +8,7 @@ namespace SydaTia.Game
     /// </summary>
     public class LongTripProcess : AbstractAchievementProcess
     {
-        int m_Precheker = 0;
+        int m_LastValue = 0;
 
         public int longestTrip
         { 
@@ -34,11 +34,11 @@ namespace SydaTia.Game
         }
         private void OnValueChange(int key, params object[] param)
         {
-            // Re-checks only on a strictly longer distance. m_Precheker starts at 0, so a distance
+            // Re-checks only on a strictly longer distance. m_LastValue starts at 0, so a distance
             // of 0 or below never triggers a check.
             int temp = longestTrip;
-            if (temp <= m_Precheker) return;
-            m_Precheker = temp;
+            if (temp <= m_LastValue) return;
+            m_LastValue = temp;
             CheckAllAchievements();
         }
     }

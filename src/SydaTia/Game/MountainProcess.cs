@@ -8,7 +8,7 @@ namespace SydaTia.Game
     /// </summary>
     public class MountainProcess : AbstractAchievementProcess
     {
-        int m_Precheker = 0;
+        int m_LastValue = 0;
         public int highestMountain
         {
             get
@@ -34,11 +34,11 @@ namespace SydaTia.Game
         }
         private void OnValueChange(int key, params object[] param)
         {
-            // Re-checks only on a strictly higher value. m_Precheker starts at 0, so a value of 0
+            // Re-checks only on a strictly higher value. m_LastValue starts at 0, so a value of 0
             // or below never triggers a check.
             int temp = highestMountain;
-            if (temp <= m_Precheker) return;
-            m_Precheker = temp;
+            if (temp <= m_LastValue) return;
+            m_LastValue = temp;
             CheckAllAchievements();
         }
     }
