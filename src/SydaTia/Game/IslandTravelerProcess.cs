@@ -42,20 +42,20 @@ namespace SydaTia.Game
             FrogEvent frogEvent = DataClassHandler<FrogInfo>.data.GetLastTimeLineEvent() as FrogEvent;
             // Only a finished FrogEvent whose frog is Traveling updates the streak.
             if (frogEvent == null || frogEvent.GetFrogState() != FrogState.Traveling) return;
-            List<SceneryInfo> scenaries = DataClassHandler<JournayInfo>.data.GetLastScenery();
+            List<SceneryInfo> sceneries = DataClassHandler<JournayInfo>.data.GetLastScenery();
 
             // Assumes GetLastScenery returns at least one entry, since an empty list throws here.
             // If the newest scenery is below 50, the streak is broken: m_Count is 0 and no
             // achievement is checked.
             m_Count = 0;
-            if (TDSceneryTable.GetData(scenaries[scenaries.Count - 1].GetSceneryID()).island < 50)
+            if (TDSceneryTable.GetData(sceneries[sceneries.Count - 1].GetSceneryID()).island < 50)
                 return;
 
             // Walks from the newest scenery back. For example, island 20, 70, 90 (oldest to
             // newest) gives m_Count = 2.
-            for (int index = scenaries.Count - 1; index >= 0; index--)
+            for (int index = sceneries.Count - 1; index >= 0; index--)
             {
-                if (TDSceneryTable.GetData(scenaries[index].GetSceneryID()).island < 50) break;
+                if (TDSceneryTable.GetData(sceneries[index].GetSceneryID()).island < 50) break;
                 m_Count++;
             }
 
