@@ -34,7 +34,7 @@ namespace SydaTia.Game
         protected override void OnUIInit()
         {
             m_ShopButton.onClick.AddListener(OnClickShopLinkButton);
-            m_RotatoButton.onClick.AddListener(OnRotatoButtonClick);
+            m_RotatoButton.onClick.AddListener(OnRotateButtonClick);
             m_YardButton.onClick.AddListener(OnClickYardLinkButton);
             m_HouseButton.onClick.AddListener(OnClickHouseLinkButton);
             // Set at init and again on every OnLotteryTicketUpdate event.
@@ -58,7 +58,7 @@ namespace SydaTia.Game
             m_TicketCountLabel.text = DataClassHandler<ItemDB>.data.GetLotteryTicketCount().ToString();
         }
 
-        private void OnRotatoButtonClick()
+        private void OnRotateButtonClick()
         {
             // A draw costs 5 tickets. With fewer, a message opens and nothing is spent.
             if (DataClassHandler<ItemDB>.data.GetLotteryTicketCount() < Define.LOTTERY_CONSUME_COUNT)
