@@ -133,7 +133,7 @@ namespace SydaTia.Game
 		/// A filled bag slot is returned to the warehouse first, so its old stack is never lost. A
 		/// null warehouse pair only empties the slot.
 		/// </summary>
-		public void ExchangeItem2Bag(ItemPair bag, ItemPair wearHouse, int count)
+		public void ExchangeItem2Bag(ItemPair bag, ItemPair wareHouse, int count)
 		{
 			int bagItemID = bag.GetItemID();
 			int bagItemCount = bag.GetItemCount();
@@ -143,18 +143,18 @@ namespace SydaTia.Game
 				BackItem2WareHouse(bag, false);
 			}
 
-			if(wearHouse != null)
+			if(wareHouse != null)
 			{
-				bag.SetItemID(wearHouse.GetItemID());
+				bag.SetItemID(wareHouse.GetItemID());
 				bag.SetItemCount(count);
 
-				TDItem data = TDItemTable.GetData(wearHouse.GetItemID());
+				TDItem data = TDItemTable.GetData(wareHouse.GetItemID());
 
 				if(data.isConsume)
 				{
 				}
 
-				m_Data.SubWareHouseItemCount(wearHouse.GetItemID(), count, true);
+				m_Data.SubWareHouseItemCount(wareHouse.GetItemID(), count, true);
 			}
 			else
 			{
