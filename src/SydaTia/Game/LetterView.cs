@@ -85,12 +85,12 @@ namespace SydaTia.Game
             }
         }
 
-        void OnIconResLoadFinish(bool arg1, IRes arg2)
+        void OnIconResLoadFinish(bool result, IRes res)
         {
-            if (arg1)
+            if (result)
             {
                 m_PlaymateImage.gameObject.SetActive(true);
-                m_PlaymateImage.texture = arg2.asset as Texture;
+                m_PlaymateImage.texture = res.asset as Texture;
                 m_PlaymateImage.SetNativeSize();
                 // The position comes from the letter loaded with the icon.
                 m_PlaymateImage.rectTransform.localPosition = TDLetterTable.GetData(m_LetterID).friendPos.String2Vector2();
