@@ -14,7 +14,7 @@ namespace SydaTia.Game
 
         private System.Action m_CloseCallback;
 
-        private Vector3 m_Positions;
+        private Vector3 m_Position;
         
         /// <summary>
         /// Expects args[0] as the tip text. args[1] is an optional close callback, and args[2] is
@@ -29,9 +29,9 @@ namespace SydaTia.Game
                 m_CloseCallback = args[1] as System.Action;
                 if (args.Length > 2)
                 {
-                    m_Positions = (Vector3) args[2];
-                    Log.i(m_Positions);
-                    m_GuideTalkBox.localPosition = m_Positions;
+                    m_Position = (Vector3) args[2];
+                    Log.i(m_Position);
+                    m_GuideTalkBox.localPosition = m_Position;
                 }
             }
         }
