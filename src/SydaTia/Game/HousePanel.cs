@@ -38,7 +38,7 @@ namespace SydaTia.Game
 
         protected override void OnUIInit()
         {
-            m_BookMarkLinkButton.onClick.AddListener(OnClickBookMarketSelectPanel);
+            m_BookMarkLinkButton.onClick.AddListener(OnClickBookMarkLinkButton);
             m_ShopLinkButton.onClick.AddListener(OnClickShopLinkButton);
             m_YardLinkButton.onClick.AddListener(OnClickYardLinkButton);
             m_PrepareLinkButton.onClick.AddListener(OnClickPrepareLinkButton);
@@ -81,7 +81,7 @@ namespace SydaTia.Game
             this.OpenDependPanel<UIID>(UIID.MainTopMenuPanel);
         }
 
-        protected void OnClickBookMarketSelectPanel()
+        protected void OnClickBookMarkLinkButton()
         {
             TMonoSingleton<UIMgr>.S.OpenPanel(UIID.AlbumPanel);
         }
