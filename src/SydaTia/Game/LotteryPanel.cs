@@ -34,7 +34,7 @@ namespace SydaTia.Game
         protected override void OnUIInit()
         {
             m_ShopButton.onClick.AddListener(OnClickShopLinkButton);
-            m_RotatoButton.onClick.AddListener(OnRotatoButtonClick);
+            m_RotatoButton.onClick.AddListener(OnRotateButtonClick);
             m_YardButton.onClick.AddListener(OnClickYardLinkButton);
             m_HouseButton.onClick.AddListener(OnClickHouseLinkButton);
             // Set at init and again on every OnLotteryTicketUpdate event.
@@ -58,10 +58,10 @@ namespace SydaTia.Game
             m_TicketCountLabel.text = DataClassHandler<ItemDB>.data.GetLotteryTicketCount().ToString();
         }
 
-        private void OnRotatoButtonClick()
+        private void OnRotateButtonClick()
         {
             // A draw costs 5 tickets. With fewer, a message opens and nothing is spent.
-            if (DataClassHandler<ItemDB>.data.GetLotteryTicketCount() < 5)
+            if (DataClassHandler<ItemDB>.data.GetLotteryTicketCount() < Define.LOTTERY_CONSUME_COUNT)
             {
                 TMonoSingleton<UIMgr>.S.OpenPanel(UIID.SingleLineMsgPanel,  TDLanguageTable.Get("LOTTERY_TICKET_NOT_ENOUGH"));
                 return;
@@ -69,7 +69,7 @@ namespace SydaTia.Game
 
             // Tickets are deducted before the animation. The prize is drawn later, in
             // OnAnimationComplete.
-            DataClassHandler<ItemDB>.data.AddLotteryTicketCount(-5);
+            DataClassHandler<ItemDB>.data.AddLotteryTicketCount(-Define.LOTTERY_CONSUME_COUNT);
             m_LotteryCards = DataClassHandler<ItemDB>.data.GetLotteryTicketCount();
             Log.i("还有{0}奖券", m_LotteryCards);
             ShowAnimation();
