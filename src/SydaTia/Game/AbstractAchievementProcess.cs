@@ -44,7 +44,7 @@ namespace SydaTia.Game
                 return;
             }
             try {
-                TSingleton<AchievementModule>.S.ProcessArchevementReward (data);
+                TSingleton<AchievementModule>.S.ProcessAchievementReward (data);
                 data.state = AchievementState.FINISH;
                 TSingleton<EventSystem>.S.Send (EngineEventID.OnAchievementFinish, data);
             } catch (Exception e) {

@@ -11,13 +11,13 @@ namespace SydaTia.Game
 
 		public void Init()
 		{
-			TSingleton<EventSystem>.S.Register (EngineEventID.OnAchievementComplate, OnArchevementComplate);
+			TSingleton<EventSystem>.S.Register (EngineEventID.OnAchievementComplate, OnAchievementComplete);
 		}
 
 		public override void OnSingletonInit ()
 		{
 			InitProcessFactory();
-			LoadArchevementProcess ();
+			LoadAchievementProcess ();
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace SydaTia.Game
 			return false;
 		}
 
-		public void ProcessArchevementReward(TDAchievement data)
+		public void ProcessAchievementReward(TDAchievement data)
 		{
 		}
 
@@ -88,11 +88,11 @@ namespace SydaTia.Game
 		/// One slot per achievement type row, matched by index; an unknown process name leaves that
 		/// slot null with a warning.
 		/// </summary>
-		protected void LoadArchevementProcess()
+		protected void LoadAchievementProcess()
 		{
-			int achivementTypeCount = TDAchievementTypeTable.count;
-			m_ProcessList = new AbstractAchievementProcess[achivementTypeCount];
-			for (int i = 0; i < achivementTypeCount; ++i) {
+			int achievementTypeCount = TDAchievementTypeTable.count;
+			m_ProcessList = new AbstractAchievementProcess[achievementTypeCount];
+			for (int i = 0; i < achievementTypeCount; ++i) {
 				AbstractAchievementProcess process = TSingleton<AchievementProcessFactory>.S.Create (TDAchievementTypeTable.dataList[i].process);
 				if (null == process) {
 					Log.w ("Not Find Achievement Process:" + TDAchievementTypeTable.dataList[i].process);
@@ -121,7 +121,7 @@ namespace SydaTia.Game
 		/// <summary>
 		/// args[0] must be the completed TDAchievement; its title is granted right away.
 		/// </summary>
-		private void OnArchevementComplate(int key, params object[] args)
+		private void OnAchievementComplete(int key, params object[] args)
 		{
 			TDAchievement ach = args [0] as TDAchievement;
 			AchievementUnlockPanel.ShowAchievementUnlockPanel(ach);

@@ -117,7 +117,7 @@ namespace SydaTia.Game
             // The sequence is kept in m_Tween, so a later start kills it.
             m_Tween = DOTween.Sequence().Append(m_Root.DOLocalMove(m_EndPosition, m_MoveAnimTime))
                 .Append(m_CanvasGroup.DOFade(0, m_FadeAnimTime))
-                .OnComplete(OnAnimComplate);
+                .OnComplete(OnAnimComplete);
 
             for (int i = 0; i < m_ParticleSystems.Length; i++)
             {
@@ -126,7 +126,7 @@ namespace SydaTia.Game
             }
         }
 
-        private void OnAnimComplate()
+        private void OnAnimComplete()
         {
             m_Tween = null;
             m_IsShowing = false;
