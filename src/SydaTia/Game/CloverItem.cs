@@ -81,18 +81,18 @@ namespace SydaTia.Game
             {
                // Special clovers fly for 1 second per leg, normal ones 0.2; both hide the object
                // when done.
-               FlySpecialClover(transform, m_SelfImage, 1.0f).OnComplete(OnCutAnimComplate);
+               FlySpecialClover(transform, m_SelfImage, 1.0f).OnComplete(OnCutAnimComplete);
             }
             else
             {
-                FlyNormalClover(transform, m_SelfImage, 0.2f).OnComplete(OnCutAnimComplate);
+                FlyNormalClover(transform, m_SelfImage, 0.2f).OnComplete(OnCutAnimComplete);
             }
 
             // Game data is updated immediately, while the animation only plays the visual.
             TSingleton<GameplayMgr>.S.activeMgr.HarvestCrops(m_Info, rate);
         }
 
-        public void HavestCrop()
+        public void HarvestCrop()
         {
             if (m_Info.GetIsReady() == false)
             {
@@ -101,7 +101,7 @@ namespace SydaTia.Game
 
             // Harvest without animation: hides the clover at once and harvests at rate 2.
             transform.DOKill(false);
-            OnCutAnimComplate();
+            OnCutAnimComplete();
             TSingleton<GameplayMgr>.S.activeMgr.HarvestCrops(m_Info,2);
         }
 
@@ -111,7 +111,7 @@ namespace SydaTia.Game
             m_AreaLock.CheckHarvestCrops();
         }
 
-        void OnCutAnimComplate()
+        void OnCutAnimComplete()
         {
             gameObject.SetActive(false);
         }

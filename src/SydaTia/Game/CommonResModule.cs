@@ -18,7 +18,7 @@ namespace SydaTia.Game
         /// The default button sound is both held as a resource and set as SoundButton's default
         /// click. The harvest sound is only held.
         /// </summary>
-        private void HolderCommondAudio()
+        private void HoldCommonAudio()
         {
             TSingleton<ResHolder>.S.AddRes(TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON));
             SoundButton.defaultClickSound = TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON);

@@ -23,7 +23,7 @@ namespace SydaTia.Game
         protected override void OnUIInit()
         {
             m_Confirm.onClick.AddListener(OnConfirmButtonClick);
-            m_Cancle.onClick.AddListener(OnCancleButtonClick);
+            m_Cancle.onClick.AddListener(OnCancelButtonClick);
         }
 
         protected override void OnPanelOpen(params object[] args)
@@ -39,7 +39,7 @@ namespace SydaTia.Game
             m_Letter = (LetterInfo) args[0];
         }
 
-        private void OnCancleButtonClick()
+        private void OnCancelButtonClick()
         {
             CloseSelfPanel();
         }

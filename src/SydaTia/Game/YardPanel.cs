@@ -256,7 +256,7 @@ namespace SydaTia.Game
         {
             for (int i = 0; i < m_CloverItems.Length; i++)
             {
-                m_CloverItems[i].HavestCrop();
+                m_CloverItems[i].HarvestCrop();
             }
         }
     }
