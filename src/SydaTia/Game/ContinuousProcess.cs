@@ -11,7 +11,7 @@ namespace SydaTia.Game
 		/// Length of the current run in ticks; 10,000,000 ticks make one second, so condition1 = 60
 		/// means 60 s.
 		/// </summary>
-		private long m_Durtion;
+		private long m_Duration;
 
 		protected virtual FrogState GetFrogState()
 		{
@@ -20,7 +20,7 @@ namespace SydaTia.Game
 	
 		protected override bool CheckAchievement (TDAchievement data)
 		{
-			return m_Durtion >= data.condition1 * 10000000L;
+			return m_Duration >= data.condition1 * 10000000L;
 		}
 
 		protected override void LoadTrigger ()
@@ -49,7 +49,7 @@ namespace SydaTia.Game
 
 			List<FrogEvent> frogEvents = Frog.data.GetTimeEventList();
 
-			m_Durtion = 0;
+			m_Duration = 0;
 			if(frogEvents.Count == 0)
 			{
 				return;
@@ -59,7 +59,7 @@ namespace SydaTia.Game
 			{
 				if(frogEvents[i].GetFrogState() != GetFrogState())
 				{
-					m_Durtion = frogEvents[frogEvents.Count - 1].GetEndTime() - frogEvents[i].GetEndTime();
+					m_Duration = frogEvents[frogEvents.Count - 1].GetEndTime() - frogEvents[i].GetEndTime();
 					break;
 				}
 			}

@@ -49,9 +49,9 @@ namespace SydaTia.Game
 		/// <summary>
 		/// Evening covers 20:00 through 06:59 local time, because hour 6 is included.
 		/// </summary>
-		private bool CheckIsEvening(long timeTrick)
+		private bool CheckIsEvening(long timeTicks)
 		{
-			int hour = new DateTime(timeTrick).Hour;
+			int hour = new DateTime(timeTicks).Hour;
 			return hour >= 20 || hour <= 6;
 		}
 	}

@@ -24,8 +24,8 @@ namespace SydaTia.Game
 
         public void AddTimeLineEvent(ITimeLineEvent data)
         {
-            FriendVisitEvent hour = data as FriendVisitEvent;
-            a.Add(hour);
+            FriendVisitEvent visitEvent = data as FriendVisitEvent;
+            a.Add(visitEvent);
             SetDataDirty();
             TSingleton<EventSystem>.S.Send(EventID.OnFriendStateChange);
         }

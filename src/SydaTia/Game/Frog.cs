@@ -340,9 +340,9 @@ namespace SydaTia.Game
             long stateTimeLength = RandomHelper.Range(targetScenery.minStayTimeSecond, targetScenery.maxStayTimeSecond);
             frogEvent.SetEndTime(frogEvent.GetBeginTime() + stateTimeLength * 10000000L);
 
-            int luckly = TMonoSingleton<ScenerySelectEngine>.S.luckly;
-            AddTravelReward(frogEvent, targetScenery, luckly);
-            AddTravelMoment(frogEvent, targetScenery, luckly);
+            int lucky = TMonoSingleton<ScenerySelectEngine>.S.luckly;
+            AddTravelReward(frogEvent, targetScenery, lucky);
+            AddTravelMoment(frogEvent, targetScenery, lucky);
 
             DataClassHandler<FrogInfo>.data.RecordTravelTimes(frogEvent.GetEndTime());
             TSingleton<GameplayMgr>.S.itemMgr.UseBagItems(travelingItemList);
@@ -351,11 +351,11 @@ namespace SydaTia.Game
             TSingleton<MailProcess>.S.PostTips(4, title);
         }
 
-        protected void AddTravelReward(FrogEvent frogEvent, TDScenery targetScenery, int luckly)
+        protected void AddTravelReward(FrogEvent frogEvent, TDScenery targetScenery, int lucky)
         {
             int goldCount = RandomHelper.Range(targetScenery.minGold, targetScenery.maxGold);
             int randomCollection = RandomHelper.Range(0, 100);
-            if (luckly >= randomCollection)
+            if (lucky >= randomCollection)
             {
                 randomCollection = targetScenery.collection;
             }
@@ -369,7 +369,7 @@ namespace SydaTia.Game
             frogEvent.SetTravelAction(frogTravelAction);
         }
 
-        protected void AddTravelMoment(FrogEvent frogEvent, TDScenery targetScenery, int luckly)
+        protected void AddTravelMoment(FrogEvent frogEvent, TDScenery targetScenery, int lucky)
         {
             List<TDLetter> lettersData = targetScenery.GetLetterList();
             if (lettersData == null || lettersData.Count == 0)
@@ -383,7 +383,7 @@ namespace SydaTia.Game
             for (int index = 0; index < lettersData.Count; index++)
             {
                 TDLetter td = lettersData[index];
-                int playmateID = TMonoSingleton<PlaymateSelectEngine>.S.QueryPossiblePlaymateID(luckly);
+                int playmateID = TMonoSingleton<PlaymateSelectEngine>.S.QueryPossiblePlaymateID(lucky);
                 long actionBeginTime = frogEvent.GetBeginTime() + (index + 1) * everyTimeLength;
                 FrogMomentAction action = new FrogMomentAction();
                 action.SetFriendID(playmateID);

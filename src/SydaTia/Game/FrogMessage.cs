@@ -22,24 +22,24 @@ namespace SydaTia.Game
         [SerializeField]
         private Text m_TimeStamp;
 
-        private FrogEvent m_ForgEvent;
+        private FrogEvent m_FrogEvent;
 
         private AbstractPanel m_Parents;
 
         private DateTime m_DateTime;
         public void SetData(FrogEvent frog, AbstractPanel parents)
         {
-            m_ForgEvent = frog;
+            m_FrogEvent = frog;
             // The begin time is taken as DateTime ticks.
-            m_DateTime = new DateTime(m_ForgEvent.GetBeginTime());
+            m_DateTime = new DateTime(m_FrogEvent.GetBeginTime());
             UpdateUI();
         }
 
         private void UpdateUI()
         {
-			if (m_ForgEvent != null)
+			if (m_FrogEvent != null)
 			{
-                TDFrogMessage tdmessage = TDFrogMessageTable.GetData(m_ForgEvent.GetMessageId());
+                TDFrogMessage tdmessage = TDFrogMessageTable.GetData(m_FrogEvent.GetMessageId());
                 if(tdmessage != null)
                 {
                     m_StateMessage.text = tdmessage.GetMessage();
