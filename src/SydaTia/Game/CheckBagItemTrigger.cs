@@ -19,13 +19,13 @@ namespace SydaTia.Game
         public void Start(System.Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register((int)EventID.OnBuyItemSuccess, OnEventListener);
+            TSingleton<EventSystem>.S.Register(EventID.OnBuyItemSuccess, OnEventListener);
         }
 
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnBuyItemSuccess, OnEventListener);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnBuyItemSuccess, OnEventListener);
         }
 
         public bool isReady

@@ -20,7 +20,7 @@ namespace SydaTia.Game
         public override void OnComStart()
         {
             LoadData();
-            TSingleton<EventSystem>.S.Register((int)EngineEventID.OnApplicationFocusChange, OnApplicationFocusChange);
+            TSingleton<EventSystem>.S.Register(EngineEventID.OnApplicationFocusChange, OnApplicationFocusChange);
         }
         private void OnApplicationFocusChange(int key, params object[] args)
         {

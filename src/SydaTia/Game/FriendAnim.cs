@@ -152,7 +152,7 @@ namespace SydaTia.Game
 
             // animSpeed is in hundredths of a second, e.g. 25 gives 0.25 s per frame. It is set
             // before spriteNames because the period is read only when the sprites rebuild.
-            m_ImageAnim.frameDuration = (float)data.animSpeed / 100f;
+            m_ImageAnim.frameDuration = data.animSpeed / 100f;
             m_ImageAnim.spriteNames = names;
             m_ImageAnim.spriteDataRes = data.spriteData;
         }

@@ -19,13 +19,13 @@ namespace SydaTia.Game
         public void Start(System.Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register((int)EventID.OnFrogStateChange, OnEventListener);
+            TSingleton<EventSystem>.S.Register(EventID.OnFrogStateChange, OnEventListener);
         }
 
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnFrogStateChange, OnEventListener);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnFrogStateChange, OnEventListener);
         }
 
         public bool isReady
