@@ -20,7 +20,7 @@ namespace SydaTia.Game
 	
 		protected override bool CheckAchievement (TDAchievement data)
 		{
-			return m_Duration >= data.condition1 * 10000000L;
+			return m_Duration >= data.condition1 * System.TimeSpan.TicksPerSecond;
 		}
 
 		protected override void LoadTrigger ()

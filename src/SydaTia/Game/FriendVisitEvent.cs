@@ -193,11 +193,11 @@ namespace SydaTia.Game
 
             if (hasFriend)
             {
-                addItem[0] = new IDCounter(1, RandomHelper.Range(15, 30));
+                addItem[0] = new IDCounter(Define.GOLD_ID, RandomHelper.Range(15, 30));
             }
             else
             {
-                addItem[0] = new IDCounter(1, RandomHelper.Range(2, 10));
+                addItem[0] = new IDCounter(Define.GOLD_ID, RandomHelper.Range(2, 10));
             }
             DataClassHandler<ItemDB>.data.AddItem2WareHouse(addItem, true);
             ReceiveItemPanel.ShowReceiveItemPanel(mail.GetSenderID(), addItem);

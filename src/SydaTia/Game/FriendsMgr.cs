@@ -119,12 +119,12 @@ namespace SydaTia.Game
             if (newFriendVisitEvent.GetFriendID() > 0)
             {
                 stateTimeLength = 120;
-                stateTimeLength *= 600000000L;
+                stateTimeLength *= TimeSpan.TicksPerMinute;
             }
             else
             {
                 stateTimeLength = 60;
-                stateTimeLength *= 600000000L;
+                stateTimeLength *= TimeSpan.TicksPerMinute;
             }
 
             // When catching up more than 6 hours, the event is cut to end 10 s past the 6-hour

@@ -258,11 +258,11 @@ namespace SydaTia.Game
                 if (endLimit)
                 {
                     long stateTimeLength = RandomHelper.Range(frogState.minStayTimeSecond, frogState.maxStayTimeSecond);
-                    result.SetEndTime(beginTick + (stateTimeLength * 10000000L));
+                    result.SetEndTime(beginTick + (stateTimeLength * TimeSpan.TicksPerSecond));
                 }
                 else
                 {
-                    result.SetEndTime(System.DateTime.Now.Ticks + frogState.minStayTimeSecond * 10000000L);
+                    result.SetEndTime(System.DateTime.Now.Ticks + frogState.minStayTimeSecond * TimeSpan.TicksPerSecond);
                 }
             }
             ProcessNextTimeEvent(result);
@@ -338,7 +338,7 @@ namespace SydaTia.Game
 
             TDScenery targetScenery = TMonoSingleton<ScenerySelectEngine>.S.Query(travelingItemList);
             long stateTimeLength = RandomHelper.Range(targetScenery.minStayTimeSecond, targetScenery.maxStayTimeSecond);
-            frogEvent.SetEndTime(frogEvent.GetBeginTime() + stateTimeLength * 10000000L);
+            frogEvent.SetEndTime(frogEvent.GetBeginTime() + stateTimeLength * TimeSpan.TicksPerSecond);
 
             int lucky = TMonoSingleton<ScenerySelectEngine>.S.luckly;
             AddTravelReward(frogEvent, targetScenery, lucky);

@@ -86,7 +86,7 @@ namespace SydaTia.Game
             stateAIInfo = new List<FrogStateAIInfo>();
             // One entry per state, indexed by the FrogState value; a state at 7 or above would be
             // out of range.
-            var totalState = 7;
+            var totalState = (int)FrogState.MAX;
             for (var i = 0; i < totalState; ++i)
             {
                 stateAIInfo.Add(new FrogStateAIInfo());

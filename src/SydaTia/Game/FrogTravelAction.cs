@@ -109,7 +109,7 @@ namespace SydaTia.Game
             {
                 addItem = new IDCounter[3];
             }
-            addItem[0] = new IDCounter(1, goldCount);
+            addItem[0] = new IDCounter(Define.GOLD_ID, goldCount);
             addItem[1] = new IDCounter(specialID1, RandomHelper.Range(1, 3));
             addItem[2] = new IDCounter(specialID2, RandomHelper.Range(1, 3));
             DataClassHandler<ItemDB>.data.AddItem2WareHouse(addItem, true);
