@@ -177,9 +177,7 @@ namespace SydaTia.Game
 
         protected FrogState SelectStateFromArray(FrogEvent lastEvent, FrogState[] states)
         {
-            FrogState nextState = FrogState.None;
-            nextState = states[RandomHelper.Range(0, states.Length)];
-            return nextState;
+            return states[RandomHelper.Range(0, states.Length)];
         }
 
         /// <summary>
