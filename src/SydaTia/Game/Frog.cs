@@ -177,9 +177,7 @@ namespace SydaTia.Game
 
         protected FrogState SelectStateFromArray(FrogEvent lastEvent, FrogState[] states)
         {
-            FrogState nextState = FrogState.None;
-            nextState = states[RandomHelper.Range(0, states.Length)];
-            return nextState;
+            return states[RandomHelper.Range(0, states.Length)];
         }
 
         /// <summary>
@@ -258,11 +256,11 @@ namespace SydaTia.Game
                 if (endLimit)
                 {
                     long stateTimeLength = RandomHelper.Range(frogState.minStayTimeSecond, frogState.maxStayTimeSecond);
-                    result.SetEndTime(beginTick + (stateTimeLength * 10000000L));
+                    result.SetEndTime(beginTick + (stateTimeLength * TimeSpan.TicksPerSecond));
                 }
                 else
                 {
-                    result.SetEndTime(System.DateTime.Now.Ticks + frogState.minStayTimeSecond * 10000000L);
+                    result.SetEndTime(System.DateTime.Now.Ticks + frogState.minStayTimeSecond * TimeSpan.TicksPerSecond);
                 }
             }
             ProcessNextTimeEvent(result);
@@ -338,11 +336,11 @@ namespace SydaTia.Game
 
             TDScenery targetScenery = TMonoSingleton<ScenerySelectEngine>.S.Query(travelingItemList);
             long stateTimeLength = RandomHelper.Range(targetScenery.minStayTimeSecond, targetScenery.maxStayTimeSecond);
-            frogEvent.SetEndTime(frogEvent.GetBeginTime() + stateTimeLength * 10000000L);
+            frogEvent.SetEndTime(frogEvent.GetBeginTime() + stateTimeLength * TimeSpan.TicksPerSecond);
 
-            int luckly = TMonoSingleton<ScenerySelectEngine>.S.luckly;
-            AddTravelReward(frogEvent, targetScenery, luckly);
-            AddTravelMoment(frogEvent, targetScenery, luckly);
+            int lucky = TMonoSingleton<ScenerySelectEngine>.S.luckly;
+            AddTravelReward(frogEvent, targetScenery, lucky);
+            AddTravelMoment(frogEvent, targetScenery, lucky);
 
             DataClassHandler<FrogInfo>.data.RecordTravelTimes(frogEvent.GetEndTime());
             TSingleton<GameplayMgr>.S.itemMgr.UseBagItems(travelingItemList);
@@ -351,11 +349,11 @@ namespace SydaTia.Game
             TSingleton<MailProcess>.S.PostTips(4, title);
         }
 
-        protected void AddTravelReward(FrogEvent frogEvent, TDScenery targetScenery, int luckly)
+        protected void AddTravelReward(FrogEvent frogEvent, TDScenery targetScenery, int lucky)
         {
             int goldCount = RandomHelper.Range(targetScenery.minGold, targetScenery.maxGold);
             int randomCollection = RandomHelper.Range(0, 100);
-            if (luckly >= randomCollection)
+            if (lucky >= randomCollection)
             {
                 randomCollection = targetScenery.collection;
             }
@@ -369,7 +367,7 @@ namespace SydaTia.Game
             frogEvent.SetTravelAction(frogTravelAction);
         }
 
-        protected void AddTravelMoment(FrogEvent frogEvent, TDScenery targetScenery, int luckly)
+        protected void AddTravelMoment(FrogEvent frogEvent, TDScenery targetScenery, int lucky)
         {
             List<TDLetter> lettersData = targetScenery.GetLetterList();
             if (lettersData == null || lettersData.Count == 0)
@@ -383,7 +381,7 @@ namespace SydaTia.Game
             for (int index = 0; index < lettersData.Count; index++)
             {
                 TDLetter td = lettersData[index];
-                int playmateID = TMonoSingleton<PlaymateSelectEngine>.S.QueryPossiblePlaymateID(luckly);
+                int playmateID = TMonoSingleton<PlaymateSelectEngine>.S.QueryPossiblePlaymateID(lucky);
                 long actionBeginTime = frogEvent.GetBeginTime() + (index + 1) * everyTimeLength;
                 FrogMomentAction action = new FrogMomentAction();
                 action.SetFriendID(playmateID);
