@@ -7,7 +7,7 @@ namespace SydaTia.Game
 	public class ExtremeColdZoneProcess :
 		AbstractAchievementProcess
 	{
-		private int m_PreChecker;
+		private int m_LastValue;
 
 		public int coldestTrip
 		{
@@ -33,19 +33,19 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Checks only when the coldest record drops below the last value seen. m_PreChecker starts
+		/// Checks only when the coldest record drops below the last value seen. m_LastValue starts
 		/// at 0, so temperatures of 0 or above never trigger a check.
 		/// </summary>
 		private void OnValueChange(int key, params object[] param)
 		{
 			int currentValue = coldestTrip;
 
-			if(currentValue >= m_PreChecker)
+			if(currentValue >= m_LastValue)
 			{
 				return;
 			}
 
-			m_PreChecker = currentValue;
+			m_LastValue = currentValue;
 			CheckAllAchievements();
 		}
 	}
