@@ -15,12 +15,12 @@ namespace SydaTia.Game
         {
         }
 
-        public int id { get { return (int)m_Id; } }
-        public int frogState { get { return (int)m_FrogState; } }
-        public int frameCount { get { return (int)m_FrameCount; } }
+        public int id { get { return m_Id; } }
+        public int frogState { get { return m_FrogState; } }
+        public int frameCount { get { return m_FrameCount; } }
         public string spritesName { get { return m_SpritesName; } }
-        public int firstFrame { get { return (int)m_FirstFrame; } }
-        public int animSpeed { get { return (int)m_AnimSpeed; } }
+        public int firstFrame { get { return m_FirstFrame; } }
+        public int animSpeed { get { return m_AnimSpeed; } }
 
         private string m_SpritesName;
         private EInt m_Id = 0;

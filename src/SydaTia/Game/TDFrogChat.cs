@@ -14,13 +14,13 @@ namespace SydaTia.Game
         public void Reset()
         {
             // Reset must run after ReadRow, otherwise the vector would hold the defaults of 0.
-            m_VectorRawData[0] = (int)m_TouchCount;
-            m_VectorRawData[1] = (int)m_FrogState1;
-            m_VectorRawData[2] = (int)m_FrogState2;
-            m_VectorRawData[3] = (int)m_FrogState3;
-            m_VectorRawData[4] = (int)m_FrogState4;
-            m_VectorRawData[5] = (int)m_FrogState5;
-            m_VectorRawData[6] = (int)m_Mis;
+            m_VectorRawData[0] = m_TouchCount;
+            m_VectorRawData[1] = m_FrogState1;
+            m_VectorRawData[2] = m_FrogState2;
+            m_VectorRawData[3] = m_FrogState3;
+            m_VectorRawData[4] = m_FrogState4;
+            m_VectorRawData[5] = m_FrogState5;
+            m_VectorRawData[6] = m_Mis;
         }
 
         public override int vectorDimension
@@ -38,14 +38,14 @@ namespace SydaTia.Game
             return TDLanguageTable.Get(string.Format("FROG_CHAT_{0}", m_Id));
         }
 
-        public int id { get { return (int)m_Id; } }
-        public int touchCount { get { return (int)m_TouchCount; } }
-        public int frogState1 { get { return (int)m_FrogState1; } }
-        public int frogState2 { get { return (int)m_FrogState2; } }
-        public int frogState3 { get { return (int)m_FrogState3; } }
-        public int frogState4 { get { return (int)m_FrogState4; } }
-        public int frogState5 { get { return (int)m_FrogState5; } }
-        public int mis { get { return (int)m_Mis; } }
+        public int id { get { return m_Id; } }
+        public int touchCount { get { return m_TouchCount; } }
+        public int frogState1 { get { return m_FrogState1; } }
+        public int frogState2 { get { return m_FrogState2; } }
+        public int frogState3 { get { return m_FrogState3; } }
+        public int frogState4 { get { return m_FrogState4; } }
+        public int frogState5 { get { return m_FrogState5; } }
+        public int mis { get { return m_Mis; } }
 
         private EInt m_Id = 0;
         private EInt m_TouchCount = 0;

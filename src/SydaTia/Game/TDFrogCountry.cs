@@ -14,7 +14,7 @@ namespace SydaTia.Game
         {
         }
 
-        public int id { get { return (int)m_Id; } }
+        public int id { get { return m_Id; } }
         public string name { get { return m_Name; } }
 
         private string m_Name;

@@ -22,9 +22,9 @@ namespace SydaTia.Game
             return TDLanguageTable.Get(string.Format("Message_{0}_{1}" ,m_FrogState ,m_IDIndex));
         }
 
-        public int id { get { return (int)m_Id; } }
-        public int frogState { get { return (int)m_FrogState; } }
-        public int iDIndex { get { return (int)m_IDIndex; } }
+        public int id { get { return m_Id; } }
+        public int frogState { get { return m_FrogState; } }
+        public int iDIndex { get { return m_IDIndex; } }
 
         private EInt m_Id = 0;
         private EInt m_FrogState = 0;

@@ -14,9 +14,9 @@ namespace SydaTia.Game
         {
         }
 
-        public int id { get { return (int)m_Id; } }
-        public int minStayTimeSecond { get { return (int)m_MinStayTimeSecond; } }
-        public int maxStayTimeSecond { get { return (int)m_MaxStayTimeSecond; } }
+        public int id { get { return m_Id; } }
+        public int minStayTimeSecond { get { return m_MinStayTimeSecond; } }
+        public int maxStayTimeSecond { get { return m_MaxStayTimeSecond; } }
 
         private EInt m_Id = 0;
         private EInt m_MinStayTimeSecond = 0;

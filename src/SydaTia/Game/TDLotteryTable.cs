@@ -23,7 +23,7 @@ namespace SydaTia.Game
         /// </summary>
         public static int GetMaxChanceNumber()
         {
-            return (int)dataList[dataList.Count - 1].chance;
+            return dataList[dataList.Count - 1].chance;
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace SydaTia.Game
         {
             for (int i = dataList.Count - 2; i >= 0; --i)
             {
-                if ((int)index >= (int)dataList[i].chance)
+                if (index >= dataList[i].chance)
                 {
                     return dataList[i + 1];
                 }
@@ -75,7 +75,7 @@ namespace SydaTia.Game
         {
             for (int i = dataList.Count - 1; i > 0; --i)
             {
-                if ((int)index >= (int)GetTotalChance(i))
+                if (index >= GetTotalChance(i))
                 {
                     return dataList[i];
                 }

@@ -14,7 +14,7 @@ namespace SydaTia.Game
         {
         }
 
-        public int id { get { return (int)m_Id; } }
+        public int id { get { return m_Id; } }
         public string icon { get { return m_Icon; } }
 
         private string m_Icon;
