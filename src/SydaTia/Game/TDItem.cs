@@ -8,24 +8,24 @@ namespace SydaTia.Game
 	/// </summary>
 	public class TDItem
 	{
-		private EInt m_Id = (EInt)0;
-		private EInt m_ItemType = (EInt)0;
+		private EInt m_Id = 0;
+		private EInt m_ItemType = 0;
 		private bool m_IsInShop = false;
 		private bool m_IsLottery = false;
 		private bool m_IsConsume = false;
 		private string m_Icon;
-		private EInt m_Price = (EInt)0;
-		private EInt m_Rare = (EInt)0;
-		private EInt m_Distance = (EInt)0;
-		private EInt m_DirectionX = (EInt)0;
-		private EInt m_DirectionY = (EInt)0;
-		private EInt m_Mount = (EInt)0;
-		private EInt m_Humanity = (EInt)0;
-		private EInt m_Island = (EInt)0;
-		private EInt m_Temperature = (EInt)0;
+		private EInt m_Price = 0;
+		private EInt m_Rare = 0;
+		private EInt m_Distance = 0;
+		private EInt m_DirectionX = 0;
+		private EInt m_DirectionY = 0;
+		private EInt m_Mount = 0;
+		private EInt m_Humanity = 0;
+		private EInt m_Island = 0;
+		private EInt m_Temperature = 0;
 		private bool m_IsValuable = false;
-		private EInt m_Luckly = (EInt)0;
-		private EInt m_SceneryID = (EInt)0;
+		private EInt m_Luckly = 0;
+		private EInt m_SceneryID = 0;
 
 		public TDItem()
 		{

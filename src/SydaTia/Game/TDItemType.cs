@@ -7,7 +7,7 @@ namespace SydaTia.Game
 	/// </summary>
 	public class TDItemType
 	{
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 		private string m_Name;
 
 		public TDItemType()

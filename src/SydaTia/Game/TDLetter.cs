@@ -7,14 +7,14 @@ namespace SydaTia.Game
 	/// </summary>
 	public class TDLetter
 	{
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 		private string m_Texture;
 		private string m_LeftPos;
 		private string m_RightPos;
 		private string m_FriendPos;
 		private string m_FrogPos;
-		private EInt m_Scenery = (EInt)0;
-		private EInt m_Friend = (EInt)0;
+		private EInt m_Scenery = 0;
+		private EInt m_Friend = 0;
 		private string m_Note;
 
 		public TDLetter()

@@ -8,10 +8,10 @@ namespace SydaTia.Game
 	/// </summary>
 	public class TDLottery
 	{
-		private EInt m_Id = (EInt)0;
-		private EInt m_Chance = (EInt)0;
-		private EInt m_PrizeCount = (EInt)0;
-		private EInt m_ItemID = (EInt)0;
+		private EInt m_Id = 0;
+		private EInt m_Chance = 0;
+		private EInt m_PrizeCount = 0;
+		private EInt m_ItemID = 0;
 
 		public TDLottery()
 		{

@@ -17,23 +17,23 @@ namespace SydaTia.Game
 
 		protected int m_SortScore;
 
-		private EInt m_Id = (EInt)0;
-		private EInt m_WorldPositionX = (EInt)0;
-		private EInt m_WorldPositionY = (EInt)0;
-		private EInt m_SpecialtyID1 = (EInt)0;
-		private EInt m_SpecialtyID2 = (EInt)0;
-		private EInt m_MinGold = (EInt)0;
-		private EInt m_MaxGold = (EInt)0;
-		private EInt m_Distance = (EInt)0;
-		private EInt m_DirectionX = (EInt)0;
-		private EInt m_DirectionY = (EInt)0;
-		private EInt m_Mount = (EInt)0;
-		private EInt m_Humanity = (EInt)0;
-		private EInt m_Island = (EInt)0;
-		private EInt m_Temperature = (EInt)0;
-		private EInt m_MinStayTimeSecond = (EInt)0;
-		private EInt m_MaxStayTimeSecond = (EInt)0;
-		private EInt m_Collection = (EInt)0;
+		private EInt m_Id = 0;
+		private EInt m_WorldPositionX = 0;
+		private EInt m_WorldPositionY = 0;
+		private EInt m_SpecialtyID1 = 0;
+		private EInt m_SpecialtyID2 = 0;
+		private EInt m_MinGold = 0;
+		private EInt m_MaxGold = 0;
+		private EInt m_Distance = 0;
+		private EInt m_DirectionX = 0;
+		private EInt m_DirectionY = 0;
+		private EInt m_Mount = 0;
+		private EInt m_Humanity = 0;
+		private EInt m_Island = 0;
+		private EInt m_Temperature = 0;
+		private EInt m_MinStayTimeSecond = 0;
+		private EInt m_MaxStayTimeSecond = 0;
+		private EInt m_Collection = 0;
 
         /// <summary>
         /// The number of vector slots Reset fills: seven attributes plus travel time in slot 7.
