@@ -60,12 +60,11 @@ namespace SydaTia.Game
         {
             // Items are gathered by scanning backwards, so the list is in reverse table order.
             if(m_AllLotteryItems == null){
-                int typeVineyard = 6;
                 m_AllLotteryItems = new List<TDItem>();
                 for (int i = m_DataList.Count - 1; i >= 0; --i)
                 {
                    
-                    if (m_DataList[i].itemType == typeVineyard)
+                    if (m_DataList[i].itemType == (int)ItemType.LOTTERY)
                     {
                         m_AllLotteryItems.Add(m_DataList[i]);
                     }
@@ -99,10 +98,9 @@ namespace SydaTia.Game
             if (m_AllNormalItems == null)
             {
                 m_AllNormalItems = new List<TDItem>();
-                int typeOther = 5;
                 for (int i = m_DataList.Count - 1; i >= 0; --i)
                 {
-                    if (m_DataList[i].itemType == typeOther &&
+                    if (m_DataList[i].itemType == (int)ItemType.COLLECTION &&
                         !m_DataList[i].isValuable)
                     {
                         m_AllNormalItems.Add(m_DataList[i]);
@@ -117,10 +115,9 @@ namespace SydaTia.Game
             if (m_AllValuableItems == null)
             {
                 m_AllValuableItems = new List<TDItem>();
-                int typeOther = 5;
                 for (int i = m_DataList.Count - 1; i >= 0; --i)
                 {
-                    if (m_DataList[i].itemType == typeOther &&
+                    if (m_DataList[i].itemType == (int)ItemType.COLLECTION &&
                         m_DataList[i].isValuable)
                     {
                         m_AllValuableItems.Add(m_DataList[i]);
@@ -138,10 +135,9 @@ namespace SydaTia.Game
             if (m_AllSpecialItems == null)
             {
                 m_AllSpecialItems = new List<TDItem>();
-                int typeSpecial = 4;
                 for (int i = m_DataList.Count - 1; i >= 0; --i)
                 {
-                    if (m_DataList[i].itemType == typeSpecial)
+                    if (m_DataList[i].itemType == (int)ItemType.SPECIALTY)
                     {
                         m_AllSpecialItems.Add(m_DataList[i]);
                     }
