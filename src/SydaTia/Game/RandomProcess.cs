@@ -22,12 +22,12 @@ namespace SydaTia.Game
 
         protected override void LoadTrigger()
         {
-            TSingleton<EventSystem>.S.Register((int)EventID.OnFrogEventOver, OnValueChange);
+            TSingleton<EventSystem>.S.Register(EventID.OnFrogEventOver, OnValueChange);
         }
 
         protected override void UnLoadTrigger()
         {
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnFrogEventOver, OnValueChange);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnFrogEventOver, OnValueChange);
         }
 
         private void OnValueChange(int key, params object[] param)

@@ -14,10 +14,10 @@ namespace SydaTia.Game
 
         public void InitSocialModule()
         {
-            TSingleton<EventSystem>.S.Register((int)SDKEventID.OnFBLoginEvent, OnFBLoginEvent);
-            TSingleton<EventSystem>.S.Register((int)SDKEventID.OnFBRefreshRankScoreEvent, OnFBRefreshScoreEvent);
-            TSingleton<EventSystem>.S.Register((int)SDKEventID.OnShareImageFinish, OnShareImageFinish);
-            TSingleton<EventSystem>.S.Register((int)SDKEventID.OnFBRequestFinsh, OnRequestFriendFinsh);
+            TSingleton<EventSystem>.S.Register(SDKEventID.OnFBLoginEvent, OnFBLoginEvent);
+            TSingleton<EventSystem>.S.Register(SDKEventID.OnFBRefreshRankScoreEvent, OnFBRefreshScoreEvent);
+            TSingleton<EventSystem>.S.Register(SDKEventID.OnShareImageFinish, OnShareImageFinish);
+            TSingleton<EventSystem>.S.Register(SDKEventID.OnFBRequestFinsh, OnRequestFriendFinsh);
             // Rank data is pulled once at init and again after each Facebook login.
             RefreshRankInfo();
         }

@@ -26,12 +26,12 @@ namespace SydaTia.Game
 
         protected override void LoadTrigger()
         {
-            TSingleton<EventSystem>.S.Register((int)EventID.OnBackEarnGoldChange, OnValueChange);
+            TSingleton<EventSystem>.S.Register(EventID.OnBackEarnGoldChange, OnValueChange);
         }
 
         protected override void UnLoadTrigger()
         {
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnBackEarnGoldChange, OnValueChange);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnBackEarnGoldChange, OnValueChange);
         }
         private void OnValueChange(int key, params object[] param)
         {

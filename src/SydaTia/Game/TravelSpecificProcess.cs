@@ -24,12 +24,12 @@ namespace SydaTia.Game
 
         protected override void LoadTrigger()
         {
-            TSingleton<EventSystem>.S.Register((int)EventID.OnTravelBack, OnValueChange);
+            TSingleton<EventSystem>.S.Register(EventID.OnTravelBack, OnValueChange);
         }
 
         protected override void UnLoadTrigger()
         {
-            TSingleton<EventSystem>.S.UnRegister((int)EventID.OnTravelBack, OnValueChange);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnTravelBack, OnValueChange);
         }
 
         private void OnValueChange(int key, params object[] param)
