@@ -15,7 +15,7 @@ namespace SydaTia.Game
             m_Map = map;
 
             // Table coordinates are stored as another numeric type and narrowed to float here.
-            transform.localPosition = map.EarthPosition2LocalPosition((float)data.worldPositionX, (float)data.worldPositionY);
+            transform.localPosition = map.EarthPosition2LocalPosition(data.worldPositionX, data.worldPositionY);
         }
 
         void OnValidate()

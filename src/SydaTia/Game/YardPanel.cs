@@ -54,8 +54,7 @@ namespace SydaTia.Game
         {
             get
             {
-                Camera camera = Camera.current;
-                return camera;
+                return Camera.current;
             }
         }
 
