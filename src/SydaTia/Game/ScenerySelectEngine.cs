@@ -184,13 +184,13 @@ namespace SydaTia.Game
             //场景去重
             if (result)
             {
-                ProcessTravellTimes(target, m_CacheData);
+                ProcessTravelTimes(target, m_CacheData);
             }
         }
         /// <summary>
         /// 旅行次数修正
         /// </summary>
-        protected bool ProcessTravellTimes(VectorData target, List<SceneryHandler> source)
+        protected bool ProcessTravelTimes(VectorData target, List<SceneryHandler> source)
         {
             if (source.Count == 0)
             {
@@ -251,13 +251,13 @@ namespace SydaTia.Game
             {
                 return false;
             }
-            var targetMountry = target.vectorRawData[3];
+            var targetMount = target.vectorRawData[3];
             var targetHumanity = target.vectorRawData[4];
             var targetIsland = target.vectorRawData[5];
             for (var i = source.Count - 1; i >= 0; --i)
             {
                 // A scenery is dropped if any of its terrain needs is above the packed total.
-                if (source[i].data.mount > targetMountry)
+                if (source[i].data.mount > targetMount)
                 {
                     source.RemoveAt(i);
                     continue;

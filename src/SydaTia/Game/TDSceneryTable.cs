@@ -29,7 +29,7 @@ namespace SydaTia.Game
         {
         }
 
-        public static void CheckSpecialItemConfig(int sceneyrID, int specialID)
+        public static void CheckSpecialItemConfig(int sceneryID, int specialID)
         {
             // Zero or a negative id means no special item, so nothing is checked.
             if (specialID <= 0)
@@ -42,7 +42,7 @@ namespace SydaTia.Game
             {
                 // Placeholder {1} is the item id and {0} the scenery id, so the log shows the item
                 // first.
-                Log.e("Invalid SpecialID:{1} In Scenery:{0}", sceneyrID, specialID);
+                Log.e("Invalid SpecialID:{1} In Scenery:{0}", sceneryID, specialID);
             }
         }
 
