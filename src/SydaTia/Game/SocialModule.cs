@@ -17,12 +17,12 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Register(SDKEventID.OnFBLoginEvent, OnFBLoginEvent);
             TSingleton<EventSystem>.S.Register(SDKEventID.OnFBRefreshRankScoreEvent, OnFBRefreshScoreEvent);
             TSingleton<EventSystem>.S.Register(SDKEventID.OnShareImageFinish, OnShareImageFinish);
-            TSingleton<EventSystem>.S.Register(SDKEventID.OnFBRequestFinsh, OnRequestFriendFinsh);
+            TSingleton<EventSystem>.S.Register(SDKEventID.OnFBRequestFinsh, OnRequestFriendFinish);
             // Rank data is pulled once at init and again after each Facebook login.
             RefreshRankInfo();
         }
 
-        private void OnRequestFriendFinsh(int key, object[] param)
+        private void OnRequestFriendFinish(int key, object[] param)
         {
             // Pays at most once per calendar day. The time is written with DateTime.Now.ToString()
             // and read with DateTime.Parse, both using the current culture.

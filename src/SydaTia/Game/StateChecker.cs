@@ -12,7 +12,7 @@ namespace SydaTia.Game
 	{
 		private System.Action[] m_CheckFuns;
 		private int m_CheckIndex;
-		protected TipsPlayer m_Tipsplayer;
+		protected TipsPlayer m_TipsPlayer;
 
 		public override void OnSingletonInit()
 		{
@@ -54,12 +54,12 @@ namespace SydaTia.Game
 
 		protected void DoTipsChecker()
 		{
-			if(m_Tipsplayer == null)
+			if(m_TipsPlayer == null)
 			{
-				m_Tipsplayer = new TipsPlayer(OnAllTipsShowFinish);
+				m_TipsPlayer = new TipsPlayer(OnAllTipsShowFinish);
 			}
 
-			m_Tipsplayer.ShowAllTips();
+			m_TipsPlayer.ShowAllTips();
 		}
 
 		protected void OnAllTipsShowFinish()
