@@ -273,7 +273,7 @@ namespace SydaTia.Game
 
 		}
 
-		protected void UpdateGoldLabel(int key ,params object[] agrs)
+		protected void UpdateGoldLabel(int key ,params object[] args)
 		{
 			m_GoldLabel.text = DataClassHandler<ItemDB>.data.GetGoldCount().ToString();
 		}

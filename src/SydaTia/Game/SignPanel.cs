@@ -96,7 +96,7 @@ namespace SydaTia.Game
             }
 
             m_SignButton.onClick.AddListener(OnClickSignButton);
-            m_CloseButton.onClick.AddListener(OnClickCancleButton);
+            m_CloseButton.onClick.AddListener(OnClickCancelButton);
 
             if (IsSignIn())
             {
@@ -108,7 +108,7 @@ namespace SydaTia.Game
             }
         }
 
-        void OnClickCancleButton()
+        void OnClickCancelButton()
         {
             CloseSelfPanel();
         }
@@ -159,7 +159,7 @@ namespace SydaTia.Game
             }
         }
 
-        void OnCancleButtonClick()
+        void OnCancelButtonClick()
         {
             CloseSelfPanel();
         }

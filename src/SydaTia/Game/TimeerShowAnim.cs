@@ -30,14 +30,14 @@ namespace SydaTia.Game
 
         void ShowLabel(int v)
         {
-            string contant = TDLanguageTable.Get("UI_OneButtonReciveTips");
+            string content = TDLanguageTable.Get("UI_OneButtonReciveTips");
 
             if (m_ChatBg != null)
             {
                 m_ChatBg.gameObject.SetActive(true);
             }
             
-            showLabelAnim(contant);
+            showLabelAnim(content);
         }
 
         void showLabelAnim(string message)

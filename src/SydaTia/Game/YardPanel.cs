@@ -77,7 +77,7 @@ namespace SydaTia.Game
             m_RateButton.onClick.AddListener(OnClickRateButton);
             if (m_ReciveButton != null)
             {
-                m_ReciveButton.onClick.AddListener(OnClickRedciveButton);
+                m_ReciveButton.onClick.AddListener(OnClickReceiveButton);
             }
 
             // The art is chosen once at init, so a panel kept open across 19:00 keeps its day
@@ -100,13 +100,13 @@ namespace SydaTia.Game
             }
         }
 
-        private void OnClickRedciveButton()
+        private void OnClickReceiveButton()
         {
             // Only a stored value of exactly 1 skips the ad. A missing key reads as 0 and shows
             // it.
             if (PlayerPrefs.GetInt("remove_all_ad_key", 0) == 1)
             {
-                OnButtonRecive();
+                OnButtonReceive();
             }
             else
             {
@@ -126,7 +126,7 @@ namespace SydaTia.Game
         {
             if (isShowSuccess && isRewardSuccess)
             {
-                OnButtonRecive();
+                OnButtonReceive();
             }
         }
 
@@ -251,7 +251,7 @@ namespace SydaTia.Game
             }
         }
 
-        private void OnButtonRecive()
+        private void OnButtonReceive()
         {
             for (int i = 0; i < m_CloverItems.Length; i++)
             {
