@@ -97,7 +97,7 @@ namespace SydaTia.Game
             // Slot 0 holds the click count. Slots 1–5 are 100 only at the slot equal to the
             // state's int value, and slot 6 is always 100. For example, state value 3 with 4
             // clicks gives [4,0,0,100,0,0,100].
-            VectorData vectorData = new VectorData(TDFrogChat.PROP_DIMENSON);
+            VectorData vectorData = new VectorData(TDFrogChat.PROP_DIMENSION);
             vectorData[0] = DataClassHandler<FrogAIInfo>.data.GetFrogStateAIInfo(m_FrogState).GetClickCount();
 
             for (int i = 1; i < 6; i++)

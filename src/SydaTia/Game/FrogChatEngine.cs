@@ -33,7 +33,7 @@ namespace SydaTia.Game
         /// </summary>
         public new void Awake()
         {
-            var weights = new float[TDFrogChat.PROP_DIMENSON];
+            var weights = new float[TDFrogChat.PROP_DIMENSION];
             weights[0] = m_TouchCountWeight;
             weights[1] = m_FrogState1Weight;
             weights[2] = m_FrogState2Weight;
@@ -41,7 +41,7 @@ namespace SydaTia.Game
             weights[4] = m_FrogState4Weight;
             weights[5] = m_FrogState5Weight;
             weights[6] = m_MisWeight;
-            m_Engine = new VectorEngine(TDFrogChat.PROP_DIMENSON, weights);
+            m_Engine = new VectorEngine(TDFrogChat.PROP_DIMENSION, weights);
         }
         public void InitEngine()
         {

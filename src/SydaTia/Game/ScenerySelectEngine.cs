@@ -93,7 +93,7 @@ namespace SydaTia.Game
         {
             // Only dimensions 0, 3, 4 and 5 are summed from items; the others stay at their
             // initial value.
-            m_LastVectorData = new VectorData(TDScenery.PROP_DIMENSON);
+            m_LastVectorData = new VectorData(TDScenery.PROP_DIMENSION);
             m_Luckly = 0;
             m_TargetScenery.Clear();
             m_CacheData.Clear();

@@ -28,7 +28,7 @@ namespace SydaTia.Game
             get
             {
                 // The dimension is 7, matching the slots 0 to 6 filled in Reset.
-                return PROP_DIMENSON;
+                return PROP_DIMENSION;
             }
         }
 
@@ -116,6 +116,6 @@ namespace SydaTia.Game
         /// <summary>
         /// This must equal the number of slots Reset writes.
         /// </summary>
-        public static int PROP_DIMENSON = 7;
+        public static int PROP_DIMENSION = 7;
     }//class_end
 }//namespace_end

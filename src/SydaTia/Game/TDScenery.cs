@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace SydaTia.Game
 {
 	/// <summary>
-	/// One row of the "scenery" table. It also serves as a VectorData of PROP_DIMENSON values, and
+	/// One row of the "scenery" table. It also serves as a VectorData of PROP_DIMENSION values, and
 	/// it holds the letters InitLetterTable assigns to it.
 	/// </summary>
 	public class TDScenery : VectorData
@@ -38,7 +38,7 @@ namespace SydaTia.Game
         /// <summary>
         /// The number of vector slots Reset fills: seven attributes plus travel time in slot 7.
         /// </summary>
-        static public int PROP_DIMENSON = 8;
+        static public int PROP_DIMENSION = 8;
 
 		public TDScenery()
 		{
@@ -72,7 +72,7 @@ namespace SydaTia.Game
 		{
 			get
 			{
-				return PROP_DIMENSON;
+				return PROP_DIMENSION;
 			}
 		}
 
