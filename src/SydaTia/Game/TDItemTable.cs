@@ -33,14 +33,14 @@ namespace SydaTia.Game
         /// </summary>
         public static TDItem GetRandomLottery()
         {
-            List<TDItem> allLotterys = GetAllLotteryItems();
-            if (allLotterys.Count == 0)
+            List<TDItem> allLotteries = GetAllLotteryItems();
+            if (allLotteries.Count == 0)
             {
                 return null;
             }
             // RandomHelper.Range is called with the list count as its upper bound, so each index
             // from 0 to Count-1 is meant to be reachable.
-            return allLotterys[RandomHelper.Range(0, allLotterys.Count)];
+            return allLotteries[RandomHelper.Range(0, allLotteries.Count)];
         }
 
         /// <summary>
@@ -48,12 +48,12 @@ namespace SydaTia.Game
         /// </summary>
         public static TDItem GetRandomPrize()
         {
-            List<TDItem> allLotterys = GetAllLuckyPrizeList();
-            if (allLotterys.Count == 0)
+            List<TDItem> allPrizes = GetAllLuckyPrizeList();
+            if (allPrizes.Count == 0)
             {
                 return null;
             }
-            return allLotterys[RandomHelper.Range(0, allLotterys.Count)];
+            return allPrizes[RandomHelper.Range(0, allPrizes.Count)];
         }
 
         public static List<TDItem> GetAllLotteryItems()
