@@ -93,7 +93,7 @@ namespace SydaTia.Game
         {
             // Only dimensions 0, 3, 4 and 5 are summed from items; the others stay at their
             // initial value.
-            m_LastVectorData = new VectorData(TDScenery.PROP_DIMENSON);
+            m_LastVectorData = new VectorData(TDScenery.PROP_DIMENSION);
             m_Luckly = 0;
             m_TargetScenery.Clear();
             m_CacheData.Clear();
@@ -184,13 +184,13 @@ namespace SydaTia.Game
             //场景去重
             if (result)
             {
-                ProcessTravellTimes(target, m_CacheData);
+                ProcessTravelTimes(target, m_CacheData);
             }
         }
         /// <summary>
         /// 旅行次数修正
         /// </summary>
-        protected bool ProcessTravellTimes(VectorData target, List<SceneryHandler> source)
+        protected bool ProcessTravelTimes(VectorData target, List<SceneryHandler> source)
         {
             if (source.Count == 0)
             {
@@ -251,13 +251,13 @@ namespace SydaTia.Game
             {
                 return false;
             }
-            var targetMountry = target.vectorRawData[3];
+            var targetMount = target.vectorRawData[3];
             var targetHumanity = target.vectorRawData[4];
             var targetIsland = target.vectorRawData[5];
             for (var i = source.Count - 1; i >= 0; --i)
             {
                 // A scenery is dropped if any of its terrain needs is above the packed total.
-                if (source[i].data.mount > targetMountry)
+                if (source[i].data.mount > targetMount)
                 {
                     source.RemoveAt(i);
                     continue;
