@@ -8,7 +8,7 @@ namespace SydaTia.Game
     /// </summary>
     public class TravelBackEarnGoldProcess : AbstractAchievementProcess
     {
-        int m_PreChecker = 0;
+        int m_LastValue = 0;
         int m_EarnGoldCount = 0;
 
         public int highestBackMoney
@@ -40,8 +40,8 @@ namespace SydaTia.Game
             int temp = (int)param[0];
             // Both fields move together and only upward, starting from 0 in this class. Lower or
             // equal amounts are ignored.
-            if (temp <= m_PreChecker) return;
-            m_PreChecker = temp;
+            if (temp <= m_LastValue) return;
+            m_LastValue = temp;
             m_EarnGoldCount = temp;
             CheckAllAchievements();
         }
