@@ -352,7 +352,9 @@ public class Issue6Tests
         int count = events.Count;
         game.Do("key F2");
         Assert.Equal(count + 1, ((ICollection)GameSession.Get(game.Data("SydaTia.Game.FrogInfo"), "m_TimeEventList")).Count);
-        // With no unlock queued the unlock panel closes again at once.
+        // A lucky roll on F2 may unlock an achievement: its toast plays out first. With no unlock
+        // queued the unlock panel closes again at once.
+        for (int i = 0; i < 30 && Panel(game, "AchievementUnlockPanel") != null; i++) game.Run(1);
         game.Do("key F3");
         Assert.Null(Panel(game, "AchievementUnlockPanel"));
         game.Do("key F4");
