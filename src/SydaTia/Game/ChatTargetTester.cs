@@ -35,7 +35,7 @@ namespace SydaTia.Game
 		private void Awake()
 		{
 			// Seven dimensions: touch count, five frog states and a random roll in slot 6.
-			m_Engine = new VectorEngine(7, m_WeightValue);
+			m_Engine = new VectorEngine(TDFrogChat.PROP_DIMENSION, m_WeightValue);
 
 			for(int i = 0; i < TDFrogChatTable.count; i++)
 			{
@@ -51,7 +51,7 @@ namespace SydaTia.Game
 				m_Engine.SetDimensionWeight(m_WeightValue);
 
 				m_Debug = false;
-				VectorData data = new VectorData(7);
+				VectorData data = new VectorData(TDFrogChat.PROP_DIMENSION);
 				data[0] = m_TouchCount;
 				data[1] = m_FrogState1;
 				data[2] = m_FrogState2;
